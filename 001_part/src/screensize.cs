@@ -1,0 +1,188 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+/// <summary>
+/// Level HUD and the level-complete screen, including the star rating.
+/// </summary>
+[Serializable]
+public class screensize : MonoBehaviour
+{
+    public bool boss;
+
+    public GameObject BossText;
+
+    public GameObject continueButton;
+
+    public bool diedOnLevel;
+
+    public float diamondPercentage;
+
+    private GameObject[] diamonds;
+
+    public GameObject joystick;
+
+    public GameObject jumpButton;
+
+    public GameObject crouchButton;
+
+    public GameObject sneakButton;
+
+    public GameObject levelCompletePanel;
+
+    public GameObject[] leftDiamonds;
+
+    public GameObject pausePanel;
+
+    private float amountOfDiamonds;
+
+    public float resolutionHeight;
+
+    public float resolutionWidth;
+
+    private float seperatorSpace;
+
+    public GameObject starOne;
+
+    public GameObject starTwo;
+
+    public GameObject starThree;
+
+    public GameObject touchControls;
+
+    public GameObject UIPanel;
+
+    public screensize()
+    {
+        this.seperatorSpace = 20;
+    }
+
+    public virtual void Awake()
+    {
+        bool flag = true;
+        this.resolutionWidth = Screen.width;
+        this.resolutionHeight = Screen.height;
+        // Counts the diamonds at load time; the collected count is this minus the diamonds still
+        // tagged at completion.
+        this.diamonds = GameObject.FindGameObjectsWithTag("diamonds");
+        this.amountOfDiamonds = UnityBuiltins.parseInt(this.diamonds.Length);
+        if (this.boss == flag)
+        {
+            GameObject.FindWithTag("UIcall").SendMessage("writeLevelCompleted", "BOSS DEFEATED!");
+        }
+    }
+
+    /// <summary>
+    /// Flips BossText visibility; paired calls show it and then hide it.
+    /// </summary>
+    public virtual void ToggleBossStart()
+    {
+        bool flag = true;
+        if (this.BossText.activeSelf == flag)
+        {
+            this.BossText.SetActive(false);
+        }
+        else if (!this.BossText.activeSelf)
+        {
+            this.BossText.SetActive(flag);
+        }
+    }
+
+    /// <summary>
+    /// Rating: 1 base star, +1 for collecting every diamond, +1 for never dying. Boss levels show
+    /// no rating.
+    /// </summary>
+    public virtual void levelCompleteOn()
+    {
+        bool flag;
+        this.UIPanel.SetActive(false);
+        float stars = 1f;
+        if (!this.boss)
+        {
+            this.leftDiamonds = GameObject.FindGameObjectsWithTag("diamonds");
+            int leftCount = UnityBuiltins.parseInt(this.leftDiamonds.Length);
+            int collectedCount = UnityBuiltins.parseInt(this.amountOfDiamonds - leftCount);
+            // Truncated percentage, for example 7 of 8 diamonds gives 87, so only a full
+            // collection scores 100. If the level has no diamonds, 0/0 is NaN and the diamond star
+            // is lost.
+            this.diamondPercentage = UnityBuiltins.parseInt(((float)collectedCount/this.amountOfDiamonds)*100);
+            MonoBehaviour.print(this.diamondPercentage);
+            this.levelCompletePanel.SetActive(true);
+            if (this.diamondPercentage == 100)
+            {
+                stars += 1f;
+            }
+            if (!this.diedOnLevel)
+            {
+                stars += 1f;
+            }
+            if (stars == 1)
+            {
+                this.starOne.SetActive(true);
+                this.starTwo.SetActive(false);
+                this.starThree.SetActive(false);
+            }
+            else if (stars == 2)
+            {
+                this.starOne.SetActive(true);
+                this.starTwo.SetActive(true);
+                this.starThree.SetActive(false);
+            }
+            else if (stars == 3)
+            {
+                this.starOne.SetActive(true);
+                this.starTwo.SetActive(true);
+                this.starThree.SetActive(true);
+            }
+            // Splitting the scene name on 'l' and taking part index 2 gives the level number. This
+            // depends on the scene naming containing exactly that pattern of 'l' characters.
+            string[] nameParts = Application.loadedLevelName.Split('l');
+            int levelNumber = UnityBuiltins.parseInt(nameParts[2]);
+            int savedStars = PlayerPrefs.GetInt(RuntimeServices.op_Addition("levelStars", levelNumber));
+            // GetInt returns 0 for a missing key, so a first rating is always saved; after that,
+            // only a better rating overwrites the stored one.
+            if (RuntimeServices.EqualityOperator(savedStars, null) || savedStars < stars)
+            {
+                PlayerPrefs.SetInt(RuntimeServices.op_Addition("levelStars", levelNumber), (int) stars);
+                MonoBehaviour.print("savedStars");
+            }
+        }
+        else if (this.boss == (flag = true))
+        {
+            this.levelCompletePanel.SetActive(true);
+            this.continueButton.SendMessage("SetActive");
+        }
+    }
+
+    public virtual void enableOnScreenControls()
+    {
+        this.touchControls.SetActive(true);
+    }
+
+    public virtual void disableOnScreenControls()
+    {
+        this.touchControls.SetActive(false);
+    }
+
+    public virtual void ShowResumeScreen()
+    {
+        this.pausePanel.SetActive(true);
+        this.UIPanel.SetActive(false);
+    }
+
+    public virtual void HideResumeScreen()
+    {
+        this.pausePanel.SetActive(false);
+        this.UIPanel.SetActive(true);
+    }
+
+    public virtual void DiedOnLevelTrue()
+    {
+        this.diedOnLevel = true;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
