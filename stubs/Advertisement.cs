@@ -1,4 +1,4 @@
-// Stand-in for the Unity Ads service (UnityEngine.Advertisements): no network, the host makes an advert ready.
+// Stand-in for the engine's ad service (UnityEngine.Advertisements): no network, the host makes an advert ready.
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement

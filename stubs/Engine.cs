@@ -128,6 +128,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal float resumeAt;
+        internal int resumeFrame;
         internal bool done;
     }
 
@@ -440,7 +441,7 @@ namespace UnityEngine
             foreach (Animation a in Live<Animation>())
                 a.Advance(Time.deltaTime);
             foreach (Coroutine c in coroutines.ToList())
-                if (!c.done && c.resumeAt <= Time.time)
+                if (!c.done && c.resumeFrame <= Frame && c.resumeAt <= Time.time)
                     Resume(c);
             coroutines.RemoveAll(c => c.done);
             Broadcast("LateUpdate");
@@ -552,6 +553,7 @@ namespace UnityEngine
                 c.done = true;
                 return;
             }
+            c.resumeFrame = Frame + 1;
             try
             {
                 if (!c.routine.MoveNext())

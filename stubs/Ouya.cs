@@ -1,5 +1,5 @@
-// Stand-in for the OUYA console controller plug-in (OuyaSDK, OuyaExampleCommon); the host raises its
-// events and sets its input.
+// Stand-in for the console controller's plug-in (OuyaSDK, OuyaExampleCommon), a device: the host raises
+// its events and sets its input.
 using System.Collections.Generic;
 
 public class OuyaSDK
@@ -144,12 +144,9 @@ public class OuyaExampleCommon
     private static readonly Dictionary<(OuyaSDK.OuyaPlayer, string), float> axes = new Dictionary<(OuyaSDK.OuyaPlayer, string), float>();
     private static readonly HashSet<(OuyaSDK.OuyaPlayer, OuyaSDK.KeyEnum)> pressed = new HashSet<(OuyaSDK.OuyaPlayer, OuyaSDK.KeyEnum)>();
 
-    // Host side: number of UpdateJoysticks calls since the last Reset; input itself only changes through the host.
-    public static int JoystickUpdates { get; private set; }
-
+    // Input only changes through the host side.
     public static void UpdateJoysticks()
     {
-        JoystickUpdates++;
     }
 
     public static float GetAxis(string axis, OuyaSDK.OuyaPlayer player)
@@ -186,7 +183,6 @@ public class OuyaExampleCommon
     {
         axes.Clear();
         pressed.Clear();
-        JoystickUpdates = 0;
         Player = OuyaSDK.OuyaPlayer.player1;
     }
 }
