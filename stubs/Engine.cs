@@ -35,7 +35,7 @@ namespace UnityEngine
 
         public override bool Equals(object o)
         {
-            return o is Object other ? this == other : o == null && destroyed;
+            return ReferenceEquals(this, o);
         }
 
         public override int GetHashCode()
@@ -542,7 +542,7 @@ namespace UnityEngine
 
         internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (Coroutine c in coroutines.Where(c => c.owner == (Object)owner || ReferenceEquals(c.owner, owner)))
+            foreach (Coroutine c in coroutines.Where(c => ReferenceEquals(c.owner, owner)))
                 c.done = true;
         }
 
