@@ -23,6 +23,10 @@ public class levelcompletedtrigger : UnityEngine.MonoBehaviour
         this.guiControls = UnityEngine.GameObject.FindWithTag("guiControls");
         this.playerController = (controllerScript) this.player.GetComponent(typeof(controllerScript));
         this.levelReached = UnityEngine.PlayerPrefs.GetInt("levelReached");
+        this.audio.clip = this.backgroundMusic;
+        this.audio.volume = this.backgroundMusicVolume;
+        this.audio.loop = true;
+        this.audio.Play();
     }
 
     public virtual void Awake()
@@ -68,9 +72,11 @@ public class levelcompletedtrigger : UnityEngine.MonoBehaviour
 
     public virtual void PauseAudio()
     {
+        this.audio.Pause();
     }
 
     public virtual void ResumeAudio()
     {
+        this.audio.Play();
     }
 }
