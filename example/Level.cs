@@ -84,9 +84,11 @@ public class Level
 		level.guiControls = level.Add("guiControls", "guiControls");
 		level.hud = level.guiControls.AddComponent<screensize>();
 		level.hud.BossText = level.Hidden("boss text");
-		level.hud.continueButton = level.Add("continue button");
-		level.hud.continueButton.AddComponent<continuecompleteButton>();
 		level.hud.levelCompletePanel = level.Hidden("level complete panel");
+		level.hud.continueButton = level.Add("continue button");
+		level.hud.continueButton.transform.parent = level.hud.levelCompletePanel.transform;
+		level.hud.continueButton.AddComponent<GUITexture>();
+		level.hud.continueButton.AddComponent<continuecompleteButton>();
 		level.hud.pausePanel = level.Hidden("pause panel");
 		level.hud.starOne = level.Hidden("star one");
 		level.hud.starTwo = level.Hidden("star two");
