@@ -159,8 +159,11 @@ public class MenuTests : Scene
 		// Per picture shown: lowest and highest x, y and alpha.
 		List<Texture> shown = new List<Texture>();
 		List<float[]> spans = new List<float[]>();
+		int eighthHeld = 0;
 		Assert.True(Engine.RunUntil(() =>
 		{
+			if (picture.texture == images[7] && picture.pixelInset.y >= -100 && picture.color.a >= 1)
+				eighthHeld++;
 			float[] now = { picture.pixelInset.x, picture.pixelInset.y, picture.color.a };
 			if (shown.Count == 0 || shown[shown.Count - 1] != picture.texture)
 			{
@@ -183,6 +186,8 @@ public class MenuTests : Scene
 			spans.ConvertAll(s => $"{R(s[0])}..{R(s[1])} {R(s[2])}..{R(s[3])}"));
 		// Each fades in and out; the last only to 0.84, as its timer goes on from the eighth's.
 		Assert.All(spans, s => Assert.True(s[4] < 0.01f && s[5] > (s == spans[8] ? 0.8f : 0.99f)));
+		// The eighth holds frame8Delay once scrolled up.
+		Assert.InRange(eighthHeld * Engine.FrameTime, intro.frame8Delay, intro.frame8Delay + 0.1f);
 		Assert.Empty(Debug.errors);
 	}
 

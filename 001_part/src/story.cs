@@ -432,9 +432,10 @@ public class story : UnityEngine.MonoBehaviour
             }
             else if (pictureNo == 8)
             {
-                // The timer is stopped so the hold for picture 8 only starts after its scroll, at
-                // the "scroll done" branch in Update.
+                // The timer is stopped and cleared of the blank gap, so the hold for picture 8 only
+                // starts after its scroll, at the "scroll done" branch in Update.
                 timer = false;
+                frameTimer = 0;
                 guiTexture.texture = image8;
                 int left = 0;
                 var leftInset = guiTexture.pixelInset;
