@@ -84,6 +84,7 @@ namespace UnityEngine
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
+        public void SendMessageUpwards(string methodName) { Engine.Send(gameObject, methodName, false, null, true); }
 
         // A copy for Instantiate; a component holding state of its own copies it here.
         internal virtual Component Copy()
@@ -475,12 +476,14 @@ namespace UnityEngine
                     Call(script, message, false, null);
         }
 
-        internal static void Send(GameObject target, string message, bool withValue, object value)
+        // Upwards, to the object and each of its parents.
+        internal static void Send(GameObject target, string message, bool withValue, object value, bool upwards = false)
         {
             bool received = false;
-            foreach (MonoBehaviour script in target.components.OfType<MonoBehaviour>().ToList())
-                if (!script.destroyed)
-                    received |= Call(script, message, withValue, value);
+            for (Transform t = target.transform; t != null; t = upwards ? t.parent : null)
+                foreach (MonoBehaviour script in t.gameObject.components.OfType<MonoBehaviour>().ToList())
+                    if (!script.destroyed)
+                        received |= Call(script, message, withValue, value);
             if (!received)
                 Debug.LogError("SendMessage " + message + " has no receiver!");
         }

@@ -161,6 +161,74 @@ public class enermyscript : MonoBehaviour {
 			}
 	  }
 	
+	public void Update () {
+		// Jumped on or hit with the mask: it dies once, then shrinks away.
+		if(!enermyAlive || hitByPlayer){
+			if(!dieing){
+				dieing = true;
+				animation.CrossFade("die",0.2f);
+				audio.PlayOneShot(soundDieing);
+				StartCoroutine(EnemyDisappear());
+			}
+			return;
+		}
+		
+		//gravity, which the ground stops
+		if((controller.collisionFlags & CollisionFlags.Below) != 0) moveDirection.y = 0;
+		moveDirection.y -= gravity * Time.deltaTime;
+		moveDirection.x = 0;
+		
+		//cheer while the player is dead
+		if(!playerController.IsAlive()){
+			animation.CrossFade("cheer",0.2f);
+			if(!audio.isPlaying){
+				audio.clip = soundCheer;
+				audio.Play();
+			}
+		}else{
+			// With stops it walks walkingTime seconds, then stands stoppedTime seconds.
+			time += Time.deltaTime;
+			if(stops && !stopped && time > walkingTime || stopped && time > stoppedTime){
+				stopped = !stopped;
+				time = 0;
+			}
+			
+			// Throws every throwInterval seconds; only while standing when throwsWhenStopped.
+			if(throwSomething && (stopped || !throwsWhenStopped)){
+				throwTimer += Time.deltaTime;
+				if(throwTimer > throwInterval){
+					StartCoroutine(ThrowObj());
+					throwTimer = 0;
+				}
+			}
+			
+			if(!animation.IsPlaying("shoot")){
+				if(stopped) animation.CrossFade("idle",0.2f);
+				else animation.CrossFade("walk",0.2f);
+			}
+			
+			// As the shark: back at a wall, or with patrol back toward the start once farther than
+			// distanceRange, but only once the last turn has finished.
+			distance = Mathf.Abs(transform.position.x - startPos.x);
+			if(!turning && (controller.collisionFlags & CollisionFlags.Sides) != 0) direction = !direction;
+			else if(!turning && patrol && distance > distanceRange) direction = transform.position.x > startPos.x;
+			
+			//turning the enemy
+			if(direction) rotationY += -90 * turnSpeed * Time.deltaTime;
+			else rotationY += 90 * turnSpeed * Time.deltaTime;
+			rotationY = Mathf.Clamp(rotationY,rotationRange.x,rotationRange.y);
+			turning = rotationY != rotationRange.x && rotationY != rotationRange.y;
+			
+			// Camera-facing ones keep facing the camera; the others face their way.
+			if(facesCamera) transform.rotation = Quaternion.Euler(0,180,0);
+			else transform.rotation = Quaternion.Euler(0,rotationY,0);
+			
+			// true walks toward -x.
+			if(!stopped) moveDirection.x = direction ? -speed : speed;
+		}
+		controller.Move(moveDirection * Time.deltaTime);
+	}
+	
 	public void OnTriggerEnter (Collider other){
 		if(other.gameObject.tag == "Player"){
 			playerController.HitEnemy = true;

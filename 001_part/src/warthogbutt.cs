@@ -21,7 +21,7 @@ void OnTriggerEnter (Collider other) {
 			if(playerController.HasMask()==false) playerController.EnemyContact=true;
 			
 			//or change mask to hit
-			else other.gameObject.SendMessage("HitByMask");
+			else SendMessageUpwards("HitByMask");
 			
 		}
 }//end ontrigger
