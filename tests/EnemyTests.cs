@@ -6,7 +6,7 @@ public class EnemyTests : Scene
 {
 	private static readonly AudioClip die = Level.Clip("die"), cheer = Level.Clip("cheer");
 
-	// A walking enemy on the floor at x, heading toward -x, throwing nuts.
+	// A walking enemy on the floor at x, heading toward -x, that throws nuts once throwSomething is set.
 	private static enermyscript Enemy(Level level, float x)
 	{
 		GameObject o = level.Add("warthog", "enemy", new Vector3(x, 0, 0));
