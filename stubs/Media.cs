@@ -277,7 +277,7 @@ namespace UnityEngine
                 return false;
             foreach (AnimationState other in states)
                 if (other != s && other.layer == s.layer)
-                    other.enabled = false;
+                    Stop(other);
             if (!s.enabled)
                 s.time = 0;
             s.enabled = true;
@@ -318,7 +318,15 @@ namespace UnityEngine
         public void Stop()
         {
             foreach (AnimationState s in states)
-                s.enabled = false;
+                Stop(s);
+        }
+
+        // A stopped state weighs nothing.
+        private static void Stop(AnimationState s)
+        {
+            s.enabled = false;
+            s.weight = 0;
+            s.time = 0;
         }
 
         internal void Advance(float deltaTime)
@@ -334,10 +342,7 @@ namespace UnityEngine
                 else if (mode == WrapMode.ClampForever)
                     s.time = s.length;
                 else
-                {
-                    s.time = 0;
-                    s.enabled = false;
-                }
+                    Stop(s);
             }
             foreach (string name in queued.ToList())
                 if (!states.Any(o => o.enabled && o.layer == this[name].layer))
