@@ -53,33 +53,41 @@ public class PlayerTests : Scene
 	}
 
 	// Job 7: lives and gems are read at Awake and shown; a death costs a life and respawns at the
-	// checkpoint passed; falling too long kills; a death on the last life saves 0 and loads levelselect.
+	// checkpoint passed; falling too long kills, once; a death on the last life saves 0 and loads levelselect.
 	[Fact]
 	public void DeathsCostLivesUntilGameOver()
 	{
-		PlayerPrefs.SetInt("lifes", 2);
+		PlayerPrefs.SetInt("lifes", 3);
 		PlayerPrefs.SetInt("gems", 7);
 		Level level = Level.Build("level3");
 		level.Checkpoint(2);
 		level.Box("spikes", new Vector3(5, 0.5f, 0), new Vector3(1, 1, 4), true).AddComponent<spikepit>();
 		level.Activate();
-		Assert.Equal("2", level.ui.lifesText.text);
+		Assert.Equal("3", level.ui.lifesText.text);
 		Assert.Equal("7", level.ui.gemsText.text);
 		Transform wilson = level.player.transform;
 
 		Input.SetAxis("Horizontal", 1);
 		Assert.True(Engine.RunUntil(() => !level.controller.IsAlive(), 2));
 		Engine.Step();
-		Assert.Equal("1", level.ui.lifesText.text);
-		Assert.Equal(1, PlayerPrefs.GetInt("lifes"));
+		Assert.Equal("2", level.ui.lifesText.text);
+		Assert.Equal(2, PlayerPrefs.GetInt("lifes"));
 		Input.SetAxis("Horizontal", -1);
 		Assert.True(Engine.RunUntil(() => level.controller.IsAlive(), 3));
 		Assert.Equal(2, wilson.position.x);
 
 		Assert.True(Engine.RunUntil(() => !level.controller.IsGrounded() && wilson.position.x < -20, 5));
 		float fell = Time.time;
+		Input.SetAxis("Horizontal", 0);
 		Assert.True(Engine.RunUntil(() => !level.controller.IsAlive(), 6));
 		Assert.InRange(Time.time - fell, 5, 5.1f);
+		Assert.True(Engine.RunUntil(() => level.controller.IsAlive(), 3));
+		Engine.Run(0.5f);
+		Assert.True(level.controller.IsAlive());
+		Assert.Equal(1, PlayerPrefs.GetInt("lifes"));
+
+		Input.SetAxis("Horizontal", 1);
+		Assert.True(Engine.RunUntil(() => !level.controller.IsAlive(), 2));
 		Engine.Step();
 		Assert.Equal(0, PlayerPrefs.GetInt("lifes"));
 		Assert.Equal("level3", Application.loadedLevelName);

@@ -590,6 +590,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
         transform.parent = null;
         mask = false;
         EnemyContact = false;
+        fallingTime = 0;
         playerAlive = true;
         yield return new WaitForSeconds(0.2f);
         resetting = false;
