@@ -62,8 +62,9 @@ namespace UnityEngine
                 {
                     if (Physics.Overlap(Min, Max, other.Min, other.Max))
                         continue;
+                    // The box swept along the move, so a move longer than a box is thick does not pass through it.
                     Vector3 shift = Physics.Set(Vector3.zero, a, d);
-                    if (!Physics.Overlap(Min + shift, Max + shift, other.Min, other.Max))
+                    if (!Physics.Overlap(d < 0 ? Min + shift : Min, d > 0 ? Max + shift : Max, other.Min, other.Max))
                         continue;
                     float gap = d > 0 ? Physics.Get(other.Min, a) - Physics.Get(Max, a) : Physics.Get(other.Max, a) - Physics.Get(Min, a);
                     if (d > 0 ? gap < allowed : gap > allowed)

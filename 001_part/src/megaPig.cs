@@ -302,6 +302,7 @@ public class megaPig : MonoBehaviour
         idleState = false;
         revUpState = false;
         chargeState = false;
+        hitWall = false;
         lives = startLives;
         transform.position = startPos;
         posRight = startPosRight;
