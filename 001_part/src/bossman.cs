@@ -1480,6 +1480,7 @@ public class bossman : MonoBehaviour {
 		shootingBeam = false;
 		beamActive = false;
 		orbBash = false;
+		bashingOrb = false;
 		
 		faceFront = false;
 		
