@@ -95,6 +95,8 @@ public class LevelTests : Scene
 		Assert.Equal(0, Stars(level));
 		Assert.False(PlayerPrefs.HasKey("levelStars3"));
 		Assert.Equal("BOSS DEFEATED!", level.ui.levelCompletedText.text);
+		Assert.True(level.hud.continueButton.activeInHierarchy);
+		Assert.Empty(Debug.errors);
 	}
 
 	private static void Press()

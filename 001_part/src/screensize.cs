@@ -151,7 +151,7 @@ public class screensize : MonoBehaviour
         else if (this.boss == (flag = true))
         {
             this.levelCompletePanel.SetActive(true);
-            this.continueButton.SendMessage("SetActive");
+            this.continueButton.SetActive(true);
         }
     }
 
