@@ -113,11 +113,6 @@ namespace UnityEngine
             return StartCoroutine(routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
-
         public static void print(object message)
         {
             Debug.Log(message);
@@ -264,7 +259,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return local; } set { local = value; } }
         public Quaternion localRotation { get { return localTurn; } set { localTurn = value; } }
-        public int childCount { get { return children.Count; } }
 
         public Vector3 position
         {
@@ -293,11 +287,6 @@ namespace UnityEngine
                 position = p;
                 rotation = r;
             }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
         }
 
         public void Translate(Vector3 translation)
@@ -541,12 +530,6 @@ namespace UnityEngine
             coroutines.Add(c);
             Resume(c);
             return c;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine c in coroutines.Where(c => ReferenceEquals(c.owner, owner)))
-                c.done = true;
         }
 
         private static void Resume(Coroutine c)

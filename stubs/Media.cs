@@ -67,18 +67,14 @@ namespace UnityEngine
         public Material material { get { return materialField ?? (materialField = new Material()); } set { materialField = value; } }
     }
 
-    public class GUIElement : Behaviour
-    {
-    }
-
-    public class GUITexture : GUIElement
+    public class GUITexture : Behaviour
     {
         public Texture texture;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         public Rect pixelInset;
     }
 
-    public class GUIText : GUIElement
+    public class GUIText : Behaviour
     {
         public string text = "";
     }
@@ -133,7 +129,7 @@ namespace UnityEngine
         private float pausedAt;
         private float oneShotsEnd;
         // Host side: every clip played, by Play or PlayOneShot, in order.
-        public readonly List<AudioClip> played = new List<AudioClip>();
+        public List<AudioClip> played = new List<AudioClip>();
 
         public bool isPlaying
         {
@@ -187,7 +183,7 @@ namespace UnityEngine
         internal override Component Copy()
         {
             AudioSource copy = (AudioSource)base.Copy();
-            typeof(AudioSource).GetField("played").SetValue(copy, new List<AudioClip>());
+            copy.played = new List<AudioClip>();
             return copy;
         }
     }
@@ -203,8 +199,7 @@ namespace UnityEngine
 
     public enum AnimationBlendMode
     {
-        Blend,
-        Additive
+        Blend
     }
 
     public class AnimationClip : Object
@@ -232,6 +227,11 @@ namespace UnityEngine
         public bool enabled;
 
         public float length { get { return clip.length; } }
+
+        internal AnimationState Copy()
+        {
+            return (AnimationState)MemberwiseClone();
+        }
     }
 
     // The legacy animation player: a started state plays at its speed; Once and Default stop at its
@@ -355,7 +355,7 @@ namespace UnityEngine
         internal override Component Copy()
         {
             Animation copy = (Animation)base.Copy();
-            copy.states = states.Select(s => (AnimationState)s.GetType().GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(s, null)).ToList();
+            copy.states = states.Select(s => s.Copy()).ToList();
             copy.queued = new List<string>();
             return copy;
         }

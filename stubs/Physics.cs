@@ -82,12 +82,11 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public bool useGravity = true;
 
+        // Rotation is ignored.
         public void AddTorque(Vector3 torque)
         {
-            angularVelocity += torque;
         }
     }
 

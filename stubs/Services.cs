@@ -27,7 +27,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         Escape
     }
 
@@ -113,11 +112,6 @@ namespace UnityEngine
             ints[key] = value;
         }
 
-        public static bool HasKey(string key)
-        {
-            return ints.ContainsKey(key);
-        }
-
         public static void DeleteAll()
         {
             ints.Clear();
@@ -161,9 +155,7 @@ namespace UnityEngine
 
     public enum ScaleMode
     {
-        StretchToFill,
-        ScaleAndCrop,
-        ScaleToFit
+        StretchToFill
     }
 
     public static class GUI

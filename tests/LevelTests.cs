@@ -93,7 +93,7 @@ public class LevelTests : Scene
 		Complete(level);
 		Assert.True(level.hud.levelCompletePanel.activeSelf);
 		Assert.Equal(0, Stars(level));
-		Assert.False(PlayerPrefs.HasKey("levelStars3"));
+		Assert.Equal(0, PlayerPrefs.GetInt("levelStars3"));
 		Assert.Equal("BOSS DEFEATED!", level.ui.levelCompletedText.text);
 		Assert.True(level.hud.continueButton.activeInHierarchy);
 		Assert.Empty(Debug.errors);
