@@ -19,8 +19,14 @@ public class LevelTests : Scene
 		AssertPaused(level, true);
 		Press();
 		AssertPaused(level, false);
-		// Then the player's own Escape pauses, while the back button loads its scene.
+		// Then with the player controllable and the key held a few frames, as a real press is: the
+		// resume is not undone while the key is still down.
 		level.controller.isControllable = true;
+		Press(5);
+		AssertPaused(level, true);
+		Press(5);
+		AssertPaused(level, false);
+		// The player's own Escape pauses, while the back button loads its scene.
 		back.LoadLevel = true;
 		Press();
 		AssertPaused(level, true);
@@ -99,10 +105,10 @@ public class LevelTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	private static void Press()
+	private static void Press(int frames = 1)
 	{
 		Input.SetKey(KeyCode.Escape, true);
-		Engine.Step();
+		Engine.Step(frames);
 		Input.SetKey(KeyCode.Escape, false);
 	}
 

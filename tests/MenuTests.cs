@@ -159,11 +159,13 @@ public class MenuTests : Scene
 		// Per picture shown: lowest and highest x, y and alpha.
 		List<Texture> shown = new List<Texture>();
 		List<float[]> spans = new List<float[]>();
-		int eighthHeld = 0;
+		int eighthHeld = 0, lastHeld = 0;
 		Assert.True(Engine.RunUntil(() =>
 		{
 			if (picture.texture == images[7] && picture.pixelInset.y >= -100 && picture.color.a >= 1)
 				eighthHeld++;
+			if (picture.texture == images[8] && intro.pictureOn)
+				lastHeld++;
 			float[] now = { picture.pixelInset.x, picture.pixelInset.y, picture.color.a };
 			if (shown.Count == 0 || shown[shown.Count - 1] != picture.texture)
 			{
@@ -184,10 +186,11 @@ public class MenuTests : Scene
 		string still = "0..0 0..0";
 		Assert.Equal(new[] { "-300..0 0..0", still, still, still, still, "-500..0 0..0", "-150..0 0..0", "0..0 -200..-100", still },
 			spans.ConvertAll(s => $"{R(s[0])}..{R(s[1])} {R(s[2])}..{R(s[3])}"));
-		// Each fades in and out; the last only to 0.84, as its timer goes on from the eighth's.
-		Assert.All(spans, s => Assert.True(s[4] < 0.01f && s[5] > (s == spans[8] ? 0.8f : 0.99f)));
-		// The eighth holds frame8Delay once scrolled up.
+		// Each fades in to full and out.
+		Assert.All(spans, s => Assert.True(s[4] < 0.01f && s[5] > 0.99f));
+		// The eighth holds frame8Delay once scrolled up; the last holds finalFrame from coming up.
 		Assert.InRange(eighthHeld * Engine.FrameTime, intro.frame8Delay, intro.frame8Delay + 0.1f);
+		Assert.InRange(lastHeld * Engine.FrameTime, intro.finalFrame, intro.finalFrame + 0.1f);
 		Assert.Empty(Debug.errors);
 	}
 

@@ -265,7 +265,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
             else
                 if (touchControls)
                     GameObject.FindWithTag("guiControls").SendMessage("enableOnScreenControls");
-            if (OuyaExampleCommon.GetButton(OuyaSDK.KeyEnum.BUTTON_Y, OuyaExampleCommon.Player) || Input.GetKey(KeyCode.Escape))
+            if (OuyaExampleCommon.GetButton(OuyaSDK.KeyEnum.BUTTON_Y, OuyaExampleCommon.Player) || Input.GetKeyDown(KeyCode.Escape))
             {
                 // At timeScale 0, FixedUpdate stops being called, so this method cannot unpause
                 // itself.

@@ -479,6 +479,7 @@ public class story : UnityEngine.MonoBehaviour
                 changeframe = finalFrame;
                 fadeTime = finalFade;
                 timer = true;
+                frameTimer = 0;
             }
 
             // The new picture begins fading in during this same frame, using the fadeTime just
