@@ -172,6 +172,8 @@ public class BossTests : Scene
 		Touch(b, level);
 		Assert.True(Engine.RunUntil(() => level.hud.levelCompletePanel.activeSelf, 3));
 		Assert.False(b is gorilla g ? g.Alive : b is rockmonster r ? r.alive : ((megaPig)b).IsAlive());
+		// The death pose holds.
+		Assert.True(b.animation.IsPlaying(b is rockmonster ? "die" : "death"));
 		Assert.Empty(Debug.errors);
 	}
 

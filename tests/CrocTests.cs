@@ -119,6 +119,7 @@ public class CrocTests : Scene
 		Assert.False(level.hud.levelCompletePanel.activeSelf);
 		Engine.Run(1.1f);
 		Assert.True(level.hud.levelCompletePanel.activeSelf);
+		Assert.Equal(1, croc.animation["death"].time);
 		Assert.Empty(Debug.errors);
 	}
 

@@ -38,6 +38,8 @@ public class EndingTests : Scene
 		Assert.True(jane.animation.IsPlaying("hug"));
 		Engine.Run(1);
 		Assert.Equal(wilson.transform.position.x - 0.8f, jane.transform.position.x, 4);
+		// Both hold the last frame of the hug.
+		Assert.True(wilson.animation["hug"].time == 1 && jane.animation["hug"].time == 1);
 		Engine.RunUntil(() => Time.time - hug > 4.4f, 4);
 		Assert.Equal(0, picture.color.a);
 		Engine.Run(0.2f);

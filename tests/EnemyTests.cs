@@ -109,8 +109,12 @@ public class EnemyTests : Scene
 			e.gameObject.AddComponent<BoxCollider>().center = new Vector3(0, 2.2f, 0);
 			e.gameObject.GetComponent<BoxCollider>().isTrigger = true;
 		}
+		e.animation.AddClip(new AnimationClip("die", 0.5f), "die");
 		level.Activate();
 		Assert.True(Engine.RunUntil(() => e.animation.IsPlaying("die"), 1));
+		// The die pose holds while it shrinks.
+		Engine.Run(0.6f);
+		Assert.True(e.animation.IsPlaying("die"));
 		Assert.True(Engine.RunUntil(() => !e.gameObject.activeSelf, 2));
 		Assert.Single(e.audio.played, die);
 		Assert.True(level.controller.IsAlive());
@@ -210,6 +214,8 @@ public class EnemyTests : Scene
 		Assert.True(level.controller.IsAlive());
 		Engine.Run(0.5f);
 		Assert.True(plant.particleSystem.enableEmission && plant.animation.IsPlaying("crouch"));
+		// The crouch plays at double speed and holds its last frame.
+		Assert.Equal(1, plant.animation["crouch"].time);
 		Assert.Contains(plant.snoreAudio, plant.audio.played);
 		Assert.True(Engine.RunUntil(() => !plant.enemyDazed, 4));
 		Assert.True(plant.animation.IsPlaying("idle"));

@@ -131,6 +131,8 @@ public class FinalBossTests : Scene
 		Assert.False(boss.bossmanMesh.renderer.enabled || GameObject.FindWithTag("bossStaff").renderer.enabled);
 		Assert.Same(boss.backgroundMaterialDay, boss.background.renderer.material);
 		Assert.True(level.controller.isCelebrating && level.completed.audio.clip == level.end.completeMusic);
+		// The death pose holds.
+		Assert.Equal(3, boss.animation["death"].time);
 		Assert.Empty(Debug.errors);
 	}
 

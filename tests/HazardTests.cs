@@ -97,14 +97,15 @@ public class HazardTests : Scene
 		Assert.Equal(alive, level.controller.IsAlive());
 	}
 
-	// Rule (job 9): the swing stops while the player is dead and swings again, after its delay, once the player is back.
+	// Rule (job 9): the swing stops while the player is dead and swings again, after its delay, once the player is back;
+	// each swing that ends comes again after its delay.
 	[Fact]
 	public void SwingStopsWhilePlayerIsDead()
 	{
 		PlayerPrefs.SetInt("lifes", 3);
 		Level level = Level.Build("level3");
 		GameObject o = level.Box("swing", new Vector3(5, 1, 0), Vector3.one, true);
-		Level.Clips(o, 1, "swing")["swing"].wrapMode = WrapMode.Loop;
+		Level.Clips(o, 1, "swing");
 		o.AddComponent<SwingHazard>().delay = 0.5f;
 		level.Activate();
 		Assert.True(Engine.RunUntil(() => o.animation.isPlaying, 0.6f));
@@ -116,5 +117,7 @@ public class HazardTests : Scene
 		Assert.False(o.animation.isPlaying);
 		Engine.Run(0.2f);
 		Assert.True(o.animation.isPlaying);
+		Assert.True(Engine.RunUntil(() => !o.animation.isPlaying, 1));
+		Assert.True(Engine.RunUntil(() => o.animation.isPlaying, 0.6f));
 	}
 }

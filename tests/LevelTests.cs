@@ -54,6 +54,12 @@ public class LevelTests : Scene
 		Assert.True(music.isPlaying && music.loop);
 		Assert.Equal(level.end.backgroundMusic, music.clip);
 		Assert.Equal(0.5f, music.volume);
+		// Another body in the end trigger is not the player reaching it.
+		GameObject warthog = level.Add("warthog", "enemy", level.completed.transform.position + new Vector3(0, 0, 1.5f));
+		warthog.AddComponent<CharacterController>();
+		warthog.SetActive(true);
+		Engine.Step(2);
+		Assert.False(level.controller.isCelebrating);
 		Complete(level);
 		Assert.Equal(saved, PlayerPrefs.GetInt("levelReached"));
 		Assert.Equal(3, PlayerPrefs.GetInt("levelToPlay"));

@@ -30,6 +30,9 @@ public class WorldTests : Scene
 		Assert.True(Engine.RunUntil(() => falling.dispeared, 5));
 		Assert.InRange(platform.transform.position.y, -1.6f, -1.5f);
 		Assert.Equal(0, level.player.transform.position.y, 3);
+		// The player stepping onto it on its way back does not stop its return.
+		Assert.True(Engine.RunUntil(() => platform.transform.position.y > -1, 8));
+		level.player.transform.position = platform.transform.position + new Vector3(0, 0.5f, 0);
 		Input.SetAxis("Horizontal", 0.3f);
 		Assert.True(Engine.RunUntil(() => !falling.dispeared, 11));
 		Assert.Equal(2.5f, platform.transform.position.y);

@@ -148,7 +148,7 @@ public class CrocBoss : MonoBehaviour
 				swimState = false;
 		
 		//bottom water check
-		} else if (transform.position.y < -1) {
+		} else if (transform.position.y < -1 && transform.position.y >= -3.5f) {
 		
 			inWater = true;
 			diving = false;
@@ -160,8 +160,6 @@ public class CrocBoss : MonoBehaviour
 		//bottom swim level (still in water, but lost height somehow) ie. from hitting a wall or running up something or jumping on a platform
 		} else if (transform.position.y < -3.5f) {
 		
-			// Sits after the y < -1 branch, so any y below -3.5 is caught there first and this
-			// snap to -3 never runs.
 			var y = -3;
 			var pos = transform.position;
 			pos.y = y;
@@ -346,9 +344,6 @@ public class CrocBoss : MonoBehaviour
 				animation.CrossFade("dive", 0.2f);
 				if (diving == false && inWater == false) {
 					
-					// Already true inside this branch; it has no effect.
-					diveState = true;
-					
 					//Going from lower stamina to high, change speed and jump height accordingly
 					if (crawlState || crawlRunState) {
 				
@@ -364,9 +359,9 @@ public class CrocBoss : MonoBehaviour
 					
 					}
 					
-					// Clears diveState too, which is why the exit below checks the animation and
-					// inWater instead of diveState.
+					// Clears the state the dive began from; the dive stays on until its exit below.
 					StatesOff();
+					diveState = true;
 					diving = true;
 					
 				}
@@ -448,7 +443,7 @@ public class CrocBoss : MonoBehaviour
 				rotationY += -90 * turnSpeed * Time.deltaTime;
 		    
 		    //Check rotation of direction
-		    if (rotationY == -90 || rotationY == 90) {
+		    if (rotationY <= -90 || rotationY >= 90) {
 				
 				animation.Blend("turnleft", 0.00f, 0.1f);
 				animation.Blend("turnRight", 0.00f, 0.1f);
@@ -858,10 +853,9 @@ public void ResetBoss () {
 }
 
 /// <summary>
-/// Unity does not call a method named Main; the layers and wrap modes here take effect only if
-/// something calls it.
+/// Sets the animation layers and wrap modes when the boss loads.
 /// </summary>
-public void Main () {
+public void Awake () {
 
 	//Main animation settings
 	animation["idle"].layer = 1;

@@ -45,7 +45,7 @@ public class HugApproach : MonoBehaviour {
 	/// <summary>
 	/// runhug loops, while hug clamps on its last frame so the pose holds.
 	/// </summary>
-	public void Main () {
+	public void Awake () {
 	animation["runhug"].layer = 1;
 	animation["hug"].layer = 1;
 	animation["runhug"].wrapMode = WrapMode.Loop;

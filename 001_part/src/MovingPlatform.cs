@@ -61,7 +61,7 @@ public class MovingPlatform : MonoBehaviour {
 	}
 	
 	public void OnTriggerEnter (Collider other){
-		if(other.gameObject.tag == "Player")
+		if(other.gameObject.tag == "Player" && !dispeared)
 			platformHit = true;
 	}
 }

@@ -50,6 +50,7 @@ IEnumerator swing(){
 	yield return new WaitForSeconds(delay);
 	
 	animation.Play();
+	activeSwing=false;
 
 }//end coroutine
 

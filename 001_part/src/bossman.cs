@@ -726,7 +726,7 @@ public class bossman : MonoBehaviour {
 					
 					bossLightSpawn.light.intensity += Time.deltaTime * 0.3f;
 					
-					bossmanMesh.renderer.material.SetColor ("_Emission", Color.Lerp(Color.white, bossGlowColour, Time.deltaTime *7));
+					bossmanMesh.renderer.material.SetColor ("_Emission", Color.Lerp(bossmanMesh.renderer.material.GetColor ("_Emission"), bossGlowColour, Time.deltaTime *7));
 					
 					lightTime += Time.deltaTime;
 					
@@ -1499,7 +1499,7 @@ public class bossman : MonoBehaviour {
 	}
 
 
-	public void Main (){
+	public void Awake (){
 
 		// All clips share layer 1, so each CrossFade fades out the others. ClampForever holds the
 		// last frame of death, hit and deathPop.

@@ -39,6 +39,7 @@ public class camreaFollow : MonoBehaviour
 		
 		//should start in the right spot.
 		transform.position = player.transform.position + offsetDistance;
+		targetPos = transform.position;
 		
 		// The camera starts in boss mode, not following; FixedUpdate switches to follow once the
 		// boss is at least camSwitchDistance away.

@@ -135,7 +135,7 @@ public class crocold : MonoBehaviour
             {
                 inWater = false;
             }
-            else if (transform.position.y < -1)
+            else if (transform.position.y < -1 && transform.position.y >= -3.5f)
             {
                 inWater = true;
                 diving = false;
@@ -259,8 +259,8 @@ public class crocold : MonoBehaviour
 
                     if ((!diving) && (!inWater))
                     {
-                        diveState = true;
                         StatesOff();
+                        diveState = true;
                         // The dive leaps at 80% of jump height, e.g. 9.6 when jumpHeight is 12.
                         moveDirection.y = jumpHeight * 0.8f;
                     }
@@ -330,7 +330,7 @@ public class crocold : MonoBehaviour
                 if (posRight == true)
                     rotationY += -90 * turnSpeed * Time.deltaTime;
 
-                    if ((rotationY == -90) || (rotationY == 90))
+                    if ((rotationY <= -90) || (rotationY >= 90))
                     {
                         animation.Blend("turnleft", 0, 0.1f);
                         animation.Blend("turnRight", 0, 0.1f);
@@ -747,7 +747,7 @@ public class crocold : MonoBehaviour
     /// Clips on layer 2 (dive, attack and the turns) play over the layer 1 movement clips. Clips
     /// set to Once stop on their own, and the IsPlaying checks rely on that.
     /// </summary>
-    public void Main()
+    public void Awake()
     {
         animation["idle"].layer = 1;
         animation["crawl"].layer = 1;

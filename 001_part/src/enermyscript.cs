@@ -96,6 +96,7 @@ public class enermyscript : MonoBehaviour {
 		// Walk playback scales with speed, e.g. speed 10 with speedAnimationNormal 5 plays at
 		// double rate.
 		animation["walk"].speed = speed/speedAnimationNormal;
+		Main();
 	
 	}
 	public IEnumerator EnemyDisappear ()

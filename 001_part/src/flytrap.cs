@@ -128,7 +128,7 @@ public class flytrap : MonoBehaviour {
 	}
 	
 	
-	public void Main () {
+	public void Awake () {
 		animation["idle"].wrapMode = WrapMode.Once;
 		animation["bite"].wrapMode = WrapMode.Once;
 		animation["crouch"].wrapMode = WrapMode.ClampForever;

@@ -384,7 +384,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                 this.hasSeenPlayer = true;
     }
 
-    public virtual void Main()
+    public virtual void Awake()
     {
         // All clips share layer 1 so CrossFade between them blends the whole body; death clamps on
         // its last frame.

@@ -40,7 +40,8 @@ public class levelcompletedtrigger : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
-        this.levelCompleted();
+        if (other.gameObject.tag == "Player")
+            this.levelCompleted();
     }
 
     public virtual void levelCompleted()

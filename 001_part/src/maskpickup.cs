@@ -38,7 +38,7 @@ public class maskpickup : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
-        if (other.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player" && this.ObjActive)
         {
             // Setting the flag only grants the mask; hiding the renderer and clearing ObjActive
             // park the pickup until the next reset.

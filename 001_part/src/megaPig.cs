@@ -307,6 +307,7 @@ public class megaPig : MonoBehaviour
         transform.position = startPos;
         posRight = startPosRight;
         chargeSpeed = startchargeSpeed;
+        animation["run"].speed = chargeSpeed / 4;
         StartCoroutine(StartSequence());
         cheerState = false;
         GameObject.FindWithTag("guiControls").SendMessage("ToggleBossStart");
@@ -334,7 +335,7 @@ public class megaPig : MonoBehaviour
 		return alive;
 	}
 
-	public virtual void Main ()
+	public virtual void Awake ()
 	{
 		// All clips share layer 1 so CrossFade between them blends one clip out as the next comes
 		// in.

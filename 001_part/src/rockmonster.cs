@@ -704,7 +704,7 @@ public class rockmonster : MonoBehaviour
         GameObject.FindWithTag("MainCamera").SendMessage("AttackingBossToggle");
     }
 
-    public virtual void Main()
+    public virtual void Awake()
     {
         // All clips share layer 1 so that CrossFade blends between them. Die clamps on its last
         // frame so the body stays down.

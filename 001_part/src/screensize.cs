@@ -104,12 +104,11 @@ public class screensize : MonoBehaviour
             int leftCount = UnityBuiltins.parseInt(this.leftDiamonds.Length);
             int collectedCount = UnityBuiltins.parseInt(this.amountOfDiamonds - leftCount);
             // Truncated percentage, for example 7 of 8 diamonds gives 87, so only a full
-            // collection scores 100. If the level has no diamonds, 0/0 is NaN and the diamond star
-            // is lost.
+            // collection scores 100. A level with no diamonds counts as fully collected.
             this.diamondPercentage = UnityBuiltins.parseInt(((float)collectedCount/this.amountOfDiamonds)*100);
             MonoBehaviour.print(this.diamondPercentage);
             this.levelCompletePanel.SetActive(true);
-            if (this.diamondPercentage == 100)
+            if (this.diamondPercentage == 100 || this.amountOfDiamonds == 0)
             {
                 stars += 1f;
             }

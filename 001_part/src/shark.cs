@@ -211,9 +211,9 @@ void OnTriggerEnter(Collider other) {
 }//end oncollision
 
 /// <summary>
-/// Main is not a Unity message, so these wrap modes only apply if something calls it.
+/// Sets the swim clips' wrap modes when the shark loads.
 /// </summary>
-void Main () {
+void Awake () {
 	
 	animation["swimInCircle"].wrapMode = WrapMode.Once;
 	animation["swim"].wrapMode = WrapMode.Loop;

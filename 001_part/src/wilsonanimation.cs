@@ -121,7 +121,7 @@ public class wilsonanimation : MonoBehaviour {
 	/// <summary>
 	/// final also clamps on its last frame, on the same layer as the hug clips.
 	/// </summary>
-	public void Main () {
+	public void Awake () {
 		animation["runhug"].layer = 1;
 		animation["hug"].layer = 1;
 		animation["runhug"].wrapMode = WrapMode.Loop;

@@ -27,6 +27,7 @@ public bool loadLevel=false;
 	
 	void OnMouseUp() {
 	
+		gui.color = normalColor;
 		// Mouse, click and jump all trigger the same two messages.
 		GameObject.FindWithTag("MainCamera").SendMessage("MoreLifes");
 		GameObject.FindWithTag("guiControls").SendMessage("HideContinue");
