@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using System.Reflection;
 using UnityEngine;
 [Serializable]
@@ -172,9 +171,9 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
         // Lives and gems persist in PlayerPrefs across levels. A missing key reads as 0.
         playerLives = PlayerPrefs.GetInt("lifes");
         // Concatenating with an empty string turns the count into text for the UI message.
-        GameObject.FindWithTag("UIcall").SendMessage("writeLifes", RuntimeServices.op_Addition(string.Empty, (object)playerLives));
+        GameObject.FindWithTag("UIcall").SendMessage("writeLifes", "" + playerLives);
         playerGems = PlayerPrefs.GetInt("gems");
-        GameObject.FindWithTag("UIcall").SendMessage("writeGems", RuntimeServices.op_Addition(string.Empty, (object)playerGems));
+        GameObject.FindWithTag("UIcall").SendMessage("writeGems", "" + playerGems);
         // On load the player is placed at the checkpoint only if checkpointHit is already set.
         if (!checkpointHit)
             transform.position = startPosTag.transform.position;
@@ -477,7 +476,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                         StartCoroutine(Reset());
                         playerLives = playerLives - 1;
                         GetComponent<AudioSource>().PlayOneShot(deathAudio, deathVolume);
-                        GameObject.FindWithTag("UIcall").SendMessage("writeLifes", RuntimeServices.op_Addition(string.Empty, (object)playerLives));
+                        GameObject.FindWithTag("UIcall").SendMessage("writeLifes", "" + playerLives);
                         PlayerPrefs.SetInt("lifes", playerLives);
                         resetting = true;
                     }
@@ -620,18 +619,18 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
         if (playerGems >= 100)
         {
             playerLives = playerLives + 1;
-            GameObject.FindWithTag("UIcall").SendMessage("writeLifes", RuntimeServices.op_Addition(string.Empty, (object)playerLives));
+            GameObject.FindWithTag("UIcall").SendMessage("writeLifes", "" + playerLives);
             playerGems = 0;
             PlayerPrefs.SetInt("lifes", playerLives);
         }
-        GameObject.FindWithTag("UIcall").SendMessage("writeGems", RuntimeServices.op_Addition(string.Empty, (object)playerGems));
+        GameObject.FindWithTag("UIcall").SendMessage("writeGems", "" + playerGems);
         PlayerPrefs.SetInt("gems", playerGems);
     }
     public virtual void AddLife()
     {
         GetComponent<AudioSource>().PlayOneShot(lifeAudio, lifeVolume);
         playerLives = playerLives + 1;
-        GameObject.FindWithTag("UIcall").SendMessage("writeLifes", RuntimeServices.op_Addition(string.Empty, (object)playerLives));
+        GameObject.FindWithTag("UIcall").SendMessage("writeLifes", "" + playerLives);
         PlayerPrefs.SetInt("lifes", playerLives);
     }
     public virtual void Activate()

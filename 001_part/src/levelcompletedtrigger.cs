@@ -34,8 +34,8 @@ public class levelcompletedtrigger : UnityEngine.MonoBehaviour
         string[] words;
         // Splits the scene name on 'l' and parses the third piece as the level number, so scene
         // names must have at least two 'l' characters before the number.
-        words = UnityEngine.Application.loadedLevelName.Split(new char[] { "l"[0] });
-        this.levelNo = UnityScript.Lang.UnityBuiltins.parseInt(words[2]);
+        words = UnityEngine.Application.loadedLevelName.Split(new char[] { 'l' });
+        this.levelNo = int.Parse(words[2]);
     }
 
     public virtual void OnTriggerEnter(UnityEngine.Collider other)

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -18,7 +17,7 @@ public class rockJumpPoint : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider other)
     {
-        // Only objects tagged "bossman" receive JumpAction; PlatformPos is boxed and compared
+        // Only objects tagged "bossman" receive JumpAction; PlatformPos is compared
         // against the boss's playerPos and movePos.
         if (((Component) other).gameObject.tag == "bossman")
         {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Boss state machine driven by boolean flags checked in a fixed priority order each frame: tired,
@@ -564,16 +561,16 @@ public class rockmonster : MonoBehaviour
     /// Jumps only when the boss cannot currently see the player, the player stands higher, and the
     /// player and the boss's heading are both on the side this jump point serves.
     /// </summary>
-    public virtual void JumpAction(object platformPos)
+    public virtual void JumpAction(int platformPos)
     {
         bool flag = true;
         if (this.canSeePlayer == flag)
         {
             return;
         }
-        if (((Component) this).transform.position.y < this.player.transform.position.y &&
-            RuntimeServices.EqualityOperator(platformPos, this.playerPos) &&
-            RuntimeServices.EqualityOperator(platformPos, this.movePos))
+        if (this.transform.position.y < this.player.transform.position.y &&
+            platformPos == this.playerPos &&
+            platformPos == this.movePos)
         {
             this.idleState = false;
             this.runState = false;

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Level HUD and the level-complete screen, including the star rating.
@@ -66,8 +64,8 @@ public class screensize : MonoBehaviour
         // Counts the diamonds at load time; the collected count is this minus the diamonds still
         // tagged at completion.
         this.diamonds = GameObject.FindGameObjectsWithTag("diamonds");
-        this.amountOfDiamonds = UnityBuiltins.parseInt(this.diamonds.Length);
-        if (this.boss == flag)
+        this.amountOfDiamonds = this.diamonds.Length;
+        if (this.boss)
         {
             GameObject.FindWithTag("UIcall").SendMessage("writeLevelCompleted", "BOSS DEFEATED!");
         }
@@ -101,12 +99,12 @@ public class screensize : MonoBehaviour
         if (!this.boss)
         {
             this.leftDiamonds = GameObject.FindGameObjectsWithTag("diamonds");
-            int leftCount = UnityBuiltins.parseInt(this.leftDiamonds.Length);
-            int collectedCount = UnityBuiltins.parseInt(this.amountOfDiamonds - leftCount);
+            int leftCount = this.leftDiamonds.Length;
+            int collectedCount = (int)(this.amountOfDiamonds - leftCount);
             // Truncated percentage, for example 7 of 8 diamonds gives 87, so only a full
             // collection scores 100. A level with no diamonds counts as fully collected.
-            this.diamondPercentage = UnityBuiltins.parseInt(((float)collectedCount/this.amountOfDiamonds)*100);
-            MonoBehaviour.print(this.diamondPercentage);
+            this.diamondPercentage = (int)((collectedCount/this.amountOfDiamonds)*100);
+            print(this.diamondPercentage);
             this.levelCompletePanel.SetActive(true);
             if (this.diamondPercentage == 100 || this.amountOfDiamonds == 0)
             {
@@ -137,14 +135,14 @@ public class screensize : MonoBehaviour
             // Splitting the scene name on 'l' and taking part index 2 gives the level number. This
             // depends on the scene naming containing exactly that pattern of 'l' characters.
             string[] nameParts = Application.loadedLevelName.Split('l');
-            int levelNumber = UnityBuiltins.parseInt(nameParts[2]);
-            int savedStars = PlayerPrefs.GetInt(RuntimeServices.op_Addition("levelStars", levelNumber));
+            int levelNumber = int.Parse(nameParts[2]);
+            int savedStars = PlayerPrefs.GetInt("levelStars" + levelNumber);
             // GetInt returns 0 for a missing key, so a first rating is always saved; after that,
             // only a better rating overwrites the stored one.
-            if (RuntimeServices.EqualityOperator(savedStars, null) || savedStars < stars)
+            if (savedStars < stars)
             {
-                PlayerPrefs.SetInt(RuntimeServices.op_Addition("levelStars", levelNumber), (int) stars);
-                MonoBehaviour.print("savedStars");
+                PlayerPrefs.SetInt("levelStars" + levelNumber, (int) stars);
+                print("savedStars");
             }
         }
         else if (this.boss == (flag = true))

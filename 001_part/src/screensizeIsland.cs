@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Map screen: shows the saved star rating for a selected level.
@@ -46,7 +44,7 @@ public class screensizeIsland : MonoBehaviour
     /// </summary>
     public virtual void DisplayStars(object level)
     {
-        int stars = PlayerPrefs.GetInt(RuntimeServices.op_Addition("levelStars", level));
+        int stars = PlayerPrefs.GetInt("levelStars" + level);
         switch (stars)
         {
         case 1:
