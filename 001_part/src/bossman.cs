@@ -392,12 +392,12 @@ public class bossman : MonoBehaviour {
 				
 					// This fires while rising faster than 0.1 units per second. Hitting a ceiling
 					// zeroes any remaining upward speed so the boss falls at once.
-					if (!(moveDirection.y <= 0.1f)){ 
+					if (moveDirection.y > 0.1f){ 
 						inJump = true;
 					
 						if ((controller.collisionFlags & CollisionFlags.Above) != 0)
 						
-							if (!(moveDirection.y <= 0))
+							if (moveDirection.y > 0)
 								moveDirection.y = 0;
 					
 						
@@ -468,7 +468,7 @@ public class bossman : MonoBehaviour {
 				// This is true once drainedTimer exceeds drainedDownTime, e.g. after just over 6
 				// seconds with the default. BossHit sets the timer to drainedDownTime, so the
 				// drained state ends soon after a hit.
-				if (!(drainedTimer <= drainedDownTime)) {
+				if (drainedTimer > drainedDownTime) {
 					
 					drainedState = false;
 					drainedTimer = 0;
@@ -493,7 +493,7 @@ public class bossman : MonoBehaviour {
 				rotationY += 90*turnSpeed*Time.deltaTime;
 				
 
-				if(!(rotationY <= 180))
+				if(rotationY > 180)
 					rotationY = 180;
 					
 			}	
@@ -503,7 +503,7 @@ public class bossman : MonoBehaviour {
 				rotationY += -90*turnSpeed*Time.deltaTime;
 				
 				
-				if (!(rotationY >= -180))
+				if (rotationY < -180)
 					rotationY = 180;
 		
 			}
@@ -517,13 +517,13 @@ public class bossman : MonoBehaviour {
 				if (posRight == false){
 					rotationY += -90* turnSpeed * Time.deltaTime;
 					
-					if (!(rotationY >= 90))
+					if (rotationY < 90)
 						turning = false;
 				}
 				else if (posRight == true){
 					rotationY += 90* turnSpeed * Time.deltaTime;
 					
-					if (!(rotationY <= 280)){
+					if (rotationY > 280){
 						
 						rotationY = -90;
 						turning = false;
@@ -557,7 +557,7 @@ public class bossman : MonoBehaviour {
 			
 			
 					//if x Distance between boss and player is more than a certain value, dont jump
-					if (!(Mathf.Abs(player.transform.position.x - transform.position.x) <= 10)){
+					if (Mathf.Abs(player.transform.position.x - transform.position.x) > 10){
 						
 					
 						canDecide = false;
@@ -569,7 +569,7 @@ public class bossman : MonoBehaviour {
 					
 				 // More than 7 units above the boss calls for a high jump. Between 2 and 7 units
 				 // calls for a low jump. Anything lower keeps running.
-				 if (!(player.transform.position.y <= transform.position.y+7)) { //if boss y is too far away, jump in the air
+				 if (player.transform.position.y > transform.position.y+7) { //if boss y is too far away, jump in the air
 								
 								
 								
@@ -585,7 +585,7 @@ public class bossman : MonoBehaviour {
 								canDecide = false;
 								
 							}
-					else if (!(player.transform.position.y <= transform.position.y+2)) {
+					else if (player.transform.position.y > transform.position.y+2) {
 								
 								speed = 0; //stop boss dead in his postion
 								
@@ -654,11 +654,11 @@ public class bossman : MonoBehaviour {
 						lightTime += Time.deltaTime;
 						
 						
-						if (!(lightTime <= 1)){
+						if (lightTime > 1){
 							
 							background.renderer.material.SetColor ("_Emission", brightColor);
 							
-							if (!(lightTime <= 1.2f)){
+							if (lightTime > 1.2f){
 							lightTime = 0;
 								
 								
@@ -682,7 +682,7 @@ public class bossman : MonoBehaviour {
 			// e.g. 2 × 0.02 = 4%. The distance only shrinks, so the 0.1 threshold marks arrival.
 			float dist = Vector3.Distance(transform.position, deathPoint.position); 
 		
-			if (floatUpToDeath == true && !(dist <= 0.1f) ){
+			if (floatUpToDeath == true && dist > 0.1f){
 
 		
 				
@@ -732,11 +732,11 @@ public class bossman : MonoBehaviour {
 					
 						// During the death spin the flash cycle is 0.8 seconds: normal for 0.2,
 						// bright for 0.6.
-						if (!(lightTime <= 0.2f)){
+						if (lightTime > 0.2f){
 							
 							background.renderer.material.SetColor ("_Emission", brightColor);
 							
-							if (!(lightTime <= 0.8f)){
+							if (lightTime > 0.8f){
 							lightTime = 0;
 								
 							}
@@ -947,7 +947,7 @@ public class bossman : MonoBehaviour {
 			
 			// After orbEnergyLimit reappearances (2 by default) the boss becomes drained and the
 			// count restarts. A player death blocks both outcomes.
-			if (!(orbEnergy < orbEnergyLimit) && bossAlive == true && !hitPlayer){
+			if (orbEnergy >= orbEnergyLimit && bossAlive == true && !hitPlayer){
 				drainedState = true;
 				orbEnergy = 0;
 			}
@@ -1006,7 +1006,7 @@ public class bossman : MonoBehaviour {
 		// boss's height.
 		if (playerDistance < blastRange){
 			
-			if (!(player.transform.position.y <= transform.position.y - 1)){
+			if (player.transform.position.y > transform.position.y - 1){
 				HitPlayer(Vector3.zero);	
 				
 			}
@@ -1024,7 +1024,7 @@ public class bossman : MonoBehaviour {
 		// running resumes.
 		if ((numberOfBeamsShot >= beamsShotLimit)){
 			
-			if (!(player.transform.position.y >= transform.position.y)) {
+			if (player.transform.position.y < transform.position.y) {
 				orbBash = true;
 				
 				beamsShotLimit += 1; //impossible will stall the game
@@ -1155,7 +1155,7 @@ public class bossman : MonoBehaviour {
 			
 				
 			
-			if (!(player.transform.position.y <= transform.position.y+2)) {
+			if (player.transform.position.y > transform.position.y+2) {
 				runningState = true;
 				
 				
@@ -1213,7 +1213,7 @@ public class bossman : MonoBehaviour {
 	public IEnumerator MakeDecision (Vector3 pos){
 					if (orbBash == false && shootBeam == false && lightningState == false && drainedState == false){
 						
-						if (!(Mathf.Abs(player.transform.position.x - transform.position.x) <= 10)){
+						if (Mathf.Abs(player.transform.position.x - transform.position.x) > 10){
 						
 						yield break;
 					}
@@ -1236,7 +1236,7 @@ public class bossman : MonoBehaviour {
 						middle = true;
 						
 						
-					 if (!(player.transform.position.y <= transform.position.y+7)) {
+					 if (player.transform.position.y > transform.position.y+7) {
 								
 								CheckDirection();
 								
@@ -1272,7 +1272,7 @@ public class bossman : MonoBehaviour {
 								
 
 							}
-					else if (!(player.transform.position.y <= transform.position.y+2)) {
+					else if (player.transform.position.y > transform.position.y+2) {
 								
 								CheckDirection();
 								

@@ -130,7 +130,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                     this.timerToLoose = 0;
                 // Strictly greater: with timeTakesToLoose 5 the chase ends once more than 5
                 // seconds pass without the ray seeing the player.
-                if (!(this.timerToLoose <= this.timeTakesToLoose))
+                if (this.timerToLoose > this.timeTakesToLoose)
                 {
                     this.hasSeenPlayer = false;
                     this.seen = false;
@@ -146,8 +146,8 @@ public class gorilla : UnityEngine.MonoBehaviour
                 this.distance = UnityEngine.Vector3.Distance(this.transform.position, this.player.transform.position);
                 // Kill only within distanceRange and unless the player is 2.5 units or more above
                 // the boss, so jumping on its head lands a hit instead.
-                if (!(this.distance > this.distanceRange))
-                    if (!(this.player.transform.position.y >= this.transform.position.y + 2.5f) && !this.animation.IsPlaying("attack") && this.playerController.IsAlive() && !this.animation.IsPlaying("beat"))
+                if (this.distance <= this.distanceRange)
+                    if (this.player.transform.position.y < this.transform.position.y + 2.5f && !this.animation.IsPlaying("attack") && this.playerController.IsAlive() && !this.animation.IsPlaying("beat"))
                         this.StartCoroutine_Auto(this.playerDeath());
                 // Standing still during attack and beat keeps the boss from sliding through the
                 // player while those clips play.
@@ -179,7 +179,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                     this.audio.clip = this.walkAudio;
                     this.audio.Play();
                 }
-                if (!(this.timerToWalk >= this.timeTillWalk))
+                if (this.timerToWalk < this.timeTillWalk)
                 {
                     this.timerToWalk = this.timerToWalk + UnityEngine.Time.deltaTime;
                     this.animation.CrossFade("look", 0.2f);
@@ -224,7 +224,7 @@ public class gorilla : UnityEngine.MonoBehaviour
             // Clearing vertical speed on landing stops gravity from building up while grounded.
             if ((this.controller.collisionFlags & UnityEngine.CollisionFlags.Below) != 0)
                 this.moveDirection.y = 0;
-            if (!(this.moveDirection.magnitude <= 0.5f) && !this.animation.IsPlaying("jump") && !this.animation.IsPlaying("attack") && !this.animation.IsPlaying("beat"))
+            if (this.moveDirection.magnitude > 0.5f && !this.animation.IsPlaying("jump") && !this.animation.IsPlaying("attack") && !this.animation.IsPlaying("beat"))
                 this.animation.CrossFade("run", 0.2f);
             hit = new UnityEngine.RaycastHit();
             fwd = this.transform.TransformDirection(UnityEngine.Vector3.forward);
@@ -246,12 +246,12 @@ public class gorilla : UnityEngine.MonoBehaviour
                     this.canSeePlayer = false;
                 // Within 2 units of a jumpPoint while chasing: jump only if the player is more
                 // than 1 unit higher, otherwise just face the player.
-                if (hit.transform.gameObject.tag == "jumpPoint" && !(hit.distance >= 2) && this.hasSeenPlayer == gu)
-                    if (!(this.player.transform.position.y - 1 <= this.transform.position.y))
+                if (hit.transform.gameObject.tag == "jumpPoint" && hit.distance < 2 && this.hasSeenPlayer)
+                    if (this.player.transform.position.y - 1 > this.transform.position.y)
                         this.jump = true;
                     else
                         this.checkDirection();
-                else if (hit.transform.gameObject.tag == "jumpPoint" && !(hit.distance >= 2))
+                else if (hit.transform.gameObject.tag == "jumpPoint" && hit.distance < 2)
                 {
                     // Turns back only once the yaw has reached a clamp limit, which exact
                     // comparison with ±90 relies on.
@@ -260,16 +260,16 @@ public class gorilla : UnityEngine.MonoBehaviour
                     else if (this.rotationY == 90)
                         this.playerPosRight = false;
                 }
-                else if (!(hit.distance >= 2) && !this.hasSeenPlayer && hit.transform.gameObject.tag != "jumpPoint")
+                else if (hit.distance < 2 && !this.hasSeenPlayer && hit.transform.gameObject.tag != "jumpPoint")
                 {
                     if (this.rotationY == -90)
                         this.playerPosRight = true;
                     else if (this.rotationY == 90)
                         this.playerPosRight = false;
                 }
-                else if (hit.transform.gameObject.tag == "Untagged" && this.hasSeenPlayer == gu && !(hit.distance >= 5))
+                else if (hit.transform.gameObject.tag == "Untagged" && this.hasSeenPlayer && hit.distance < 5)
                     this.checkDirection();
-                else if (hit.transform.gameObject.tag == "Untagged" && !(hit.distance >= 2))
+                else if (hit.transform.gameObject.tag == "Untagged" && hit.distance < 2)
                     this.checkDirection();
                 UnityEngine.Debug.DrawLine(this.transform.position + new UnityEngine.Vector3(0, 1, 0), hit.point - new UnityEngine.Vector3(0, -0.5f, 0));
             }
@@ -299,9 +299,9 @@ public class gorilla : UnityEngine.MonoBehaviour
     public virtual void checkDirection()
     {
         // Equal x leaves playerPosRight unchanged.
-        if (!(this.transform.position.x >= this.player.transform.position.x))
+        if (this.transform.position.x < this.player.transform.position.x)
             this.playerPosRight = true;
-        else if (!(this.transform.position.x <= this.player.transform.position.x))
+        else if (this.transform.position.x > this.player.transform.position.x)
             this.playerPosRight = false;
     }
 
@@ -375,7 +375,7 @@ public class gorilla : UnityEngine.MonoBehaviour
     public virtual void OnTriggerEnter(UnityEngine.Collider other)
     {
         if (other.gameObject.tag == "Player")
-            if (!this.animation.IsPlaying("beat") && !(this.moveDirection.x >= 2.7f) && !(this.moveDirection.x <= -2.7f))
+            if (!this.animation.IsPlaying("beat") && this.moveDirection.x < 2.7f && this.moveDirection.x > -2.7f)
             {
                 if (!this.gettingHit)
                     this.StartCoroutine_Auto(this.getHit());

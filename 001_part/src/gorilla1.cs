@@ -24,7 +24,7 @@ public class gorilla1 : UnityEngine.MonoBehaviour
         this.timer = this.timer + UnityEngine.Time.deltaTime;
         // Resetting to 0 rather than subtracting 5 drops any overshoot, so periods run slightly
         // over 5 s.
-        if (!(this.timer <= 5))
+        if (this.timer > 5)
         {
             this.timer = 0;
             if (this.animationSwitch == gu)

@@ -47,7 +47,7 @@ public class levelcompletedtrigger : UnityEngine.MonoBehaviour
     public virtual void levelCompleted()
     {
         // Unlocks the next level, overwriting only when saved progress is not already beyond it.
-        if (!(this.levelReached > this.levelNo + 1))
+        if (this.levelReached <= this.levelNo + 1)
             UnityEngine.PlayerPrefs.SetInt("levelReached", this.levelNo + 1);
         UnityEngine.PlayerPrefs.SetInt("levelToPlay", this.levelNo);
         // Takes control away from the player so the celebration plays out undisturbed.

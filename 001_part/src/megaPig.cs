@@ -216,7 +216,7 @@ public class megaPig : MonoBehaviour
 			print (hit.collider.gameObject.tag);
 			Debug.DrawLine (transform.position + new Vector3(0,1,0) + rayDir, hit.point);
 			if (hit.collider.gameObject.tag == "Player" || hit.collider.gameObject.tag == "enemyDetection")
-                if (alive && !(hit.distance >= 0.2f))
+                if (alive && hit.distance < 0.2f)
                 {
                     HitPlayer();
                     playerController.playerAlive = false;

@@ -219,7 +219,7 @@ public class rockmonster : MonoBehaviour
             {
                 // Ambient burning audio may be interrupted; any other clip that is still playing
                 // is left to finish.
-                if (!((Component) this).audio.isPlaying || ((Component) this).audio.clip == this.burningAudio)
+                if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
                 {
                     ((Component) this).audio.clip = this.cheerPunchAudio;
                     ((Component) this).audio.Play();
@@ -259,7 +259,7 @@ public class rockmonster : MonoBehaviour
                     this.fire.particleSystem.startSize = 2f;
                     this.bossMeshMaterial.color = this.fireEnergyLow;
                     this.fire.particleSystem.startColor = this.fireEnergyLow;
-                    if (!((Component) this).audio.isPlaying || ((Component) this).audio.clip == this.burningAudio)
+                    if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
                     {
                         ((Component) this).audio.clip = this.heartburnAudio;
                         ((Component) this).audio.Play();
@@ -311,7 +311,7 @@ public class rockmonster : MonoBehaviour
                     this.timer += Time.deltaTime;
                     // While burning audio is playing, the roar may interrupt it at most twice per
                     // roar phase; roaredNo is reset when the phase ends.
-                    if (!((Component) this).audio.isPlaying || (((Component) this).audio.clip == this.burningAudio && this.roaredNo < 2))
+                    if (!this.audio.isPlaying || (this.audio.clip == this.burningAudio && this.roaredNo < 2))
                     {
                         this.roaredNo++;
                         ((Component) this).audio.clip = this.roarAudio;
@@ -339,7 +339,7 @@ public class rockmonster : MonoBehaviour
                         this.runState = false;
                         this.shootState = true;
                     }
-                    if (!((Component) this).audio.isPlaying)
+                    if (!this.audio.isPlaying)
                     {
                         ((Component) this).audio.clip = this.burningAudio;
                         ((Component) this).audio.Play();
@@ -484,7 +484,7 @@ public class rockmonster : MonoBehaviour
         {
             ((Component) this).animation.CrossFade("die", 0.8f);
             // The death sound plays once, counted by deathAudioNo.
-            if (!((Component) this).audio.isPlaying || ((Component) this).audio.clip == this.burningAudio)
+            if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
             {
                 if (this.deathAudioNo < 1)
                 {
@@ -522,7 +522,7 @@ public class rockmonster : MonoBehaviour
         // The expression simplifies to animationFireFrame/30, the release frame at 30 fps; 15
         // gives 0.5 s.
         yield return new WaitForSeconds(this.animation["shoot"].length - (this.animation["shoot"].length - this.animationFireFrame/30f));
-        if (!((Component) this).audio.isPlaying || ((Component) this).audio.clip == this.burningAudio)
+        if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
         {
             ((Component) this).audio.clip = this.throwAudio;
             ((Component) this).audio.Play();
@@ -623,8 +623,8 @@ public class rockmonster : MonoBehaviour
             // 0.5 s.
             if (this.lives != 0)
             {
-                ((Component) this).animation.CrossFade("hit", 0.2f);
-                if (!((Component) this).audio.isPlaying || ((Component) this).audio.clip == this.burningAudio)
+                this.animation.CrossFade("hit", 0.2f);
+                if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
                 {
                     ((Component) this).audio.clip = this.hitAudio;
                     ((Component) this).audio.Play();

@@ -175,7 +175,7 @@ public class story : UnityEngine.MonoBehaviour
         {
             // Scrolling waits until the picture is half faded in, and stops once x reaches one
             // screen width to the left.
-            if (!(guiTexture.pixelInset.x <= (-resolutionWidth)) && !(lerpedColor < 0.5f))
+            if (guiTexture.pixelInset.x > (-resolutionWidth) && lerpedColor >= 0.5f)
             {
                 // The scroll speed is speedScroll in pixels per second. At 5 px/s, a 1920-wide
                 // screen needs about 346 s to pass the 0.9 mark.
@@ -184,7 +184,7 @@ public class story : UnityEngine.MonoBehaviour
                 scrollInset.x = scrolledX;
                 guiTexture.pixelInset = scrollInset;
                 // Past 90% of a screen width, the fade-out begins while the scroll carries on.
-                if (!(guiTexture.pixelInset.x >= (-resolutionWidth * 0.9f)))
+                if (guiTexture.pixelInset.x < (-resolutionWidth * 0.9f))
                 {
                     pictureOn = false;
                 }
@@ -206,14 +206,14 @@ public class story : UnityEngine.MonoBehaviour
         {
             // Picture 7 starts half a screen to the left and scrolls right once its alpha passes
             // 0.2. Reaching x >= 0 ends it instead of the timer.
-            if (!(guiTexture.pixelInset.x >= 0) && !(lerpedColor < 0.2f))
+            if (guiTexture.pixelInset.x < 0 && lerpedColor >= 0.2f)
             {
                 float scrolledX = guiTexture.pixelInset.x + UnityEngine.Time.deltaTime * speedScroll;
                 var scrollInset = guiTexture.pixelInset;
                 scrollInset.x = scrolledX;
                 guiTexture.pixelInset = scrollInset;
             }
-            else if (!(guiTexture.pixelInset.x < 0))
+            else if (guiTexture.pixelInset.x >= 0)
             {
 
                 pictureOn = false;
@@ -224,11 +224,11 @@ public class story : UnityEngine.MonoBehaviour
         {
             // Picture 8 starts one screen below and is twice the screen height. It only moves once
             // fully opaque.
-            if (!(guiTexture.pixelInset.y >= (-100)) && !(lerpedColor < 1))
+            if (guiTexture.pixelInset.y < (-100) && lerpedColor >= 1)
             {
                 // Holds the opaque picture for frame8hold seconds before scrolling. The return
                 // skips the rest of Update, so no fade or timer logic runs in that time.
-                if (!(frame8timer >= frame8hold) && !(lerpedColor < 1))
+                if (frame8timer < frame8hold && lerpedColor >= 1)
                 {
                     frame8timer = frame8timer + UnityEngine.Time.deltaTime;
                     return;
@@ -239,7 +239,7 @@ public class story : UnityEngine.MonoBehaviour
                 scrollInset.y = scrolledY;
                 guiTexture.pixelInset = scrollInset;
             }
-            else if (!(guiTexture.pixelInset.y < (-100)))
+            else if (guiTexture.pixelInset.y >= (-100))
             {
                 // Once the scroll is done, the usual timer decides how long picture 8 stays. This
                 // re-runs every frame in that position.
@@ -254,13 +254,13 @@ public class story : UnityEngine.MonoBehaviour
         }
         // Picture 7 is excluded here because it ends by its scroll. For picture 7 the timer
         // instead measures the blank gap after its fade-out.
-        if ((timer == isTrue && !(frameTimer <= changeframe)) && !(pictureNo == 7))
+        if (timer && frameTimer > changeframe && pictureNo != 7)
         {
             timer = false;
             frameTimer = 0;
             pictureOn = false;
         }
-        if (!(lerpedColor <= 0) && !pictureOn)
+        if (lerpedColor > 0 && !pictureOn)
         {
             // The alpha falls by 1/fadeTime per second. With fadeTime 0.8 that is 1.25 per second,
             // so a full fade takes 0.8 s.
@@ -274,7 +274,7 @@ public class story : UnityEngine.MonoBehaviour
         {
             // After picture 7 has faded out, the screen stays blank until frameTimer reaches
             // blankTime, then picture 8 follows.
-            if (pictureNo == 7 && !(frameTimer >= blankTime))
+            if (pictureNo == 7 && frameTimer < blankTime)
             {
                 timer = true;
                 return;
@@ -486,7 +486,7 @@ public class story : UnityEngine.MonoBehaviour
             // set.
             pictureOn = true;
         }
-        if (!(lerpedColor >= 1) && pictureOn == isTrue)
+        if (lerpedColor < 1 && pictureOn)
         {
             // The alpha rises by 1/fadeTime per second. Picture 1 with fadeTime 10 takes 10 s to
             // become opaque.
