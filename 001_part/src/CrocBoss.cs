@@ -490,10 +490,9 @@ public class CrocBoss : MonoBehaviour
 		    moveDirection.z = speed;
 		    
 		    //Keep the boss at zero on the z-axis
-		    var z = 0;
-			var pos2 = transform.localPosition;
-			pos2.z = z;
-			transform.localPosition = pos2;
+			var localPos = transform.localPosition;
+			localPos.z = 0;
+			transform.localPosition = localPos;
 			
 			//Loose sideways speed
 		    moveDirection.x = 0;

@@ -72,9 +72,9 @@ public class PlatformMover : MonoBehaviour
         {
             // Aims the player at a point one unit to the world right of itself, keeping it facing
             // right while riding.
-            Vector3 origin = player.transform.position + Vector3.right;
-            print (origin);
-            player.transform.LookAt(origin);
+            Vector3 lookTarget = player.transform.position + Vector3.right;
+            print (lookTarget);
+            player.transform.LookAt(lookTarget);
         }
     }
 

@@ -293,26 +293,26 @@ public class bossman : MonoBehaviour {
 				if (beamActive == true){
 					
 				
-					RaycastHit hit1 = new RaycastHit();
+					RaycastHit hit = new RaycastHit();
 					
 					// Vector3.forward plus (0,0,1) is (0,0,2) in local space. Only its direction
 					// counts for the ray, so the beam reaches 12 units ahead from one unit above
 					// the pivot.
-					var forward1 = transform.TransformDirection(Vector3.forward + new Vector3(0, 0, 1));
+					var forward = transform.TransformDirection(Vector3.forward + new Vector3(0, 0, 1));
 					
-					if (Physics.Raycast(transform.position + new Vector3(0, 1, 0), forward1, out hit1, 12)){
+					if (Physics.Raycast(transform.position + new Vector3(0, 1, 0), forward, out hit, 12)){
 						
 						// The ray counts as hitting the player on either the player object itself
 						// or anything tagged enemyDetection.
-						if (hit1.transform.gameObject.tag == "Player"|| hit1.transform.gameObject.tag == "enemyDetection"){
+						if (hit.transform.gameObject.tag == "Player"|| hit.transform.gameObject.tag == "enemyDetection"){
 							HitPlayer(Vector3.zero);	
 							
 							
-							GameObject burstHit = (GameObject)Instantiate(burstExplosion, hit1.transform.position, Quaternion.Euler(new Vector3(-90, 0, 0)));
+							GameObject burstHit = (GameObject)Instantiate(burstExplosion, hit.transform.position, Quaternion.Euler(new Vector3(-90, 0, 0)));
 							
 						}
 						
-						Debug.DrawLine(transform.position + new Vector3(0, 1, 0), hit1.point);
+						Debug.DrawLine(transform.position + new Vector3(0, 1, 0), hit.point);
 					}
 				
 				
@@ -350,9 +350,9 @@ public class bossman : MonoBehaviour {
 				grounded = (controller.collisionFlags & CollisionFlags.Below)!=0;
 				
 
-				RaycastHit hit1 = new RaycastHit();
+				RaycastHit hit = new RaycastHit();
 				
-				var forward1 = transform.TransformDirection(Vector3.forward + new Vector3(0, 0, 1));
+				var forward = transform.TransformDirection(Vector3.forward + new Vector3(0, 0, 1));
 				
 				if (audio.isPlaying == false && audio.clip != jumpAudio || audio.clip != jumpAudio){
 					audio.clip = jumpAudio;
@@ -363,9 +363,9 @@ public class bossman : MonoBehaviour {
 
 				// Seeing the player ahead mid-jump turns the landing into a jump attack. Clearing
 				// jumping and inJump here keeps the normal-landing branch below from also firing.
-				if (Physics.Raycast(transform.position + new Vector3(0, 1, 0), forward1, out hit1, 12)){
+				if (Physics.Raycast(transform.position + new Vector3(0, 1, 0), forward, out hit, 12)){
 					
-					if (hit1.transform.gameObject.tag == "Player"|| hit1.transform.gameObject.tag == "enemyDetection"){
+					if (hit.transform.gameObject.tag == "Player"|| hit.transform.gameObject.tag == "enemyDetection"){
 						attackLandState = true;
 						jumpState = false;
 						
@@ -427,17 +427,17 @@ public class bossman : MonoBehaviour {
 				
 				animation.CrossFade("run", 0.2f);
 				
-				RaycastHit hit1 = new RaycastHit();
+				RaycastHit hit = new RaycastHit();
 				
-				var forward1 = transform.TransformDirection(Vector3.forward + new Vector3(0, 0, 1));
+				var forward = transform.TransformDirection(Vector3.forward + new Vector3(0, 0, 1));
 
 
 				
 				// The running ray reaches 8 units, shorter than the beam's 12, so the beam starts
 				// with the player already inside its range.
-				if (Physics.Raycast(transform.position + new Vector3(0, 1, 0), forward1, out hit1, 8)){
+				if (Physics.Raycast(transform.position + new Vector3(0, 1, 0), forward, out hit, 8)){
 					
-					if (hit1.transform.gameObject.tag == "Player"|| hit1.transform.gameObject.tag == "enemyDetection"){
+					if (hit.transform.gameObject.tag == "Player"|| hit.transform.gameObject.tag == "enemyDetection"){
 						runningState = false;
 
 						
@@ -806,7 +806,7 @@ public class bossman : MonoBehaviour {
 		audio.clip = finalBoomAudio;
 		audio.Play();
 		
-		GameObject bossExplodePrefab = (GameObject)Instantiate(bossExplosion, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+		GameObject bossExplode = (GameObject)Instantiate(bossExplosion, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
 		
 		
 		bossmanMesh.renderer.enabled = false;

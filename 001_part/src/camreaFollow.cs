@@ -105,11 +105,11 @@ public class camreaFollow : MonoBehaviour
 		else //is in boss mode
 		{
 			// The same offset is added to both points, so this is just the boss-to-hero distance.
-			float bosshpDiff = Vector3.Distance(bossman.transform.position + offsetDistance, player.transform.position + offsetDistance);
+			float bossPlayerDistance = Vector3.Distance(bossman.transform.position + offsetDistance, player.transform.position + offsetDistance);
 			
 			if(AttackingBoss == false)
 			{
-				if(bosshpDiff < camSwitchDistance)
+				if(bossPlayerDistance < camSwitchDistance)
 				{
 					//centre static;
 					offsetDistance.x = 0;

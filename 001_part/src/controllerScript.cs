@@ -644,13 +644,13 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
     /// Bounces once per airborne stretch. isBounceEnemy is cleared only when grounded, so repeated
     /// calls during the same fall do nothing.
     /// </summary>
-    public virtual void BounceEnemy(float num)
+    public virtual void BounceEnemy(float bounceHeight)
     {
         if (isBounceEnemy == false)
         {
             GetComponent<AudioSource>().PlayOneShot(jumpBounceAudio, jumpBounceVolume);
             isBounceEnemy = true;
-            moveDirection.y = num;
+            moveDirection.y = bounceHeight;
             jumpFirst = false;
             isJumping = true;
             bounceEnemy = false;

@@ -53,9 +53,9 @@ public class ghostSpawn : MonoBehaviour {
 		moveDirection.z = speed;
 		
 		//stay on the track plane
-		Vector3 temp = transform.localPosition;
-		temp.z = 0;
-		transform.localPosition = temp;	
+		Vector3 localPos = transform.localPosition;
+		localPos.z = 0;
+		transform.localPosition = localPos;	
 		
 		
 		moveDirection.x = 0;

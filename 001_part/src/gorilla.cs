@@ -255,16 +255,16 @@ public class gorilla : UnityEngine.MonoBehaviour
                 {
                     // Turns back only once the yaw has reached a clamp limit, which exact
                     // comparison with ±90 relies on.
-                    if (this.rotationY == -90)
+                    if (this.rotationY == this.rotationRange.x)
                         this.playerPosRight = true;
-                    else if (this.rotationY == 90)
+                    else if (this.rotationY == this.rotationRange.y)
                         this.playerPosRight = false;
                 }
                 else if (hit.distance < 2 && !this.hasSeenPlayer && hit.transform.gameObject.tag != "jumpPoint")
                 {
-                    if (this.rotationY == -90)
+                    if (this.rotationY == this.rotationRange.x)
                         this.playerPosRight = true;
-                    else if (this.rotationY == 90)
+                    else if (this.rotationY == this.rotationRange.y)
                         this.playerPosRight = false;
                 }
                 else if (hit.transform.gameObject.tag == "Untagged" && this.hasSeenPlayer && hit.distance < 5)

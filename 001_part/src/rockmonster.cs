@@ -432,7 +432,7 @@ public class rockmonster : MonoBehaviour
                 // skipped while jumping.
                 if ((this.controller.collisionFlags & CollisionFlags.Sides) != 0 && !this.jumpState)
                 {
-                    if (this.posRight == flag && this.rotationY == -90)
+                    if (this.posRight && this.rotationY == -90)
                     {
                         this.posRight = false;
                     }

@@ -66,8 +66,8 @@ void Update () {
 				
 				// Direction only flips once the previous turn has fully finished at plus or minus
 				// 90 degrees.
-				if(direction==true && rotationY==-90 && !turning) direction=false;
-				else if(direction==false && rotationY==90 && !turning) direction=true;
+				if(direction==true && rotationY==rotationRange.x && !turning) direction=false;
+				else if(direction==false && rotationY==rotationRange.y && !turning) direction=true;
 				
 			}//end default bump off sides
 			
@@ -89,7 +89,7 @@ void Update () {
 			transform.rotation = Quaternion.Euler(0,rotationY,0);
 			
 			// Exact equality works because Clamp pins rotationY to the range ends.
-			if(rotationY==-90 || rotationY==90) turning=false;
+			if(rotationY==rotationRange.x || rotationY==rotationRange.y) turning=false;
 			else turning=true;
 			
 			//movement
