@@ -160,9 +160,8 @@ public class CrocBoss : MonoBehaviour
 		//bottom swim level (still in water, but lost height somehow) ie. from hitting a wall or running up something or jumping on a platform
 		} else if (transform.position.y < -3.5f) {
 		
-			var y = -3;
 			var pos = transform.position;
-			pos.y = y;
+			pos.y = -3;
 			transform.position = pos;
 			inWater = true;
 			diving = false;
@@ -199,9 +198,8 @@ public class CrocBoss : MonoBehaviour
 				//keep him at swim level
 				if (inWater == true) {
 				
-					var y = swimDepth;
 					var pos = transform.position;
-					pos.y = y;
+					pos.y = swimDepth;
 					transform.position = pos;
 					moveDirection.y = 0;
 				
@@ -355,7 +353,7 @@ public class CrocBoss : MonoBehaviour
 					} else {
 					
 						speed = diveSpeed;
-						moveDirection.y = jumpHeight * 1;
+						moveDirection.y = jumpHeight;
 					
 					}
 					
@@ -744,7 +742,7 @@ public IEnumerator HitBoss () {
 	audio.Play();
 	
 	//Wait till he's finished flinching
-	yield return new WaitForSeconds (animation["hit"].length + -0.7f);
+	yield return new WaitForSeconds (animation["hit"].length - 0.7f);
 
 	animation.CrossFade("crawlrun", 0.2f);
 	//Finished flinching, Let's run man!

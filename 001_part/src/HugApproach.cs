@@ -13,7 +13,6 @@ public class HugApproach : MonoBehaviour {
 	}
 	
 	public void Update () {
-	bool go = true;
 	float distFromWilson;
 	
 	distFromWilson = Vector3.Distance(transform.position, wilson.transform.position);
@@ -26,7 +25,7 @@ public class HugApproach : MonoBehaviour {
 				
 			}
 		
-		if (running == go)  
+		if (running)  
 			{animation.CrossFade("runhug",0.2f);
 			
 			}

@@ -1221,7 +1221,6 @@ public class bossman : MonoBehaviour {
 						
 						bool middle;
 						
-						middle = default(bool);
 						
 					// The x range between -25 and -10, both ends excluded, counts as the middle,
 					// where a high jump uses full jumpSpeed instead of 40%.

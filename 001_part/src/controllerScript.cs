@@ -209,13 +209,12 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
     /// </summary>
     public virtual void FixedUpdate()
     {
-        bool go = true;
         OuyaExampleCommon.UpdateJoysticks();
         // Nothing moves until Activate sets isControllable. While a celebration is running, the
         // player faces the camera instead.
-        if (isControllable == go)
+        if (isControllable)
         {
-            if (mask == go)
+            if (mask)
             {
                 maskObj.renderer.enabled = true;
                 maskTimer += Time.deltaTime;
@@ -252,10 +251,10 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                 if (Input.GetAxis("Horizontal") != 0)
                 horizontalInput = Input.GetAxis("Horizontal");
             else
-                if (leftTouch.state == go)
+                if (leftTouch.state)
                     horizontalInput = - 1;
                 else
-                    if (rightTouch.state == go)
+                    if (rightTouch.state)
                         horizontalInput = 1;
                     else
                         horizontalInput = 0;
@@ -284,12 +283,12 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                 OUYASneakButton = true;
             else
                 OUYASneakButton = false;
-            if (playerControllable == go)
+            if (playerControllable)
             {
-                RaycastHit hit = default(RaycastHit);
-                if (playerAlive == go)
+                RaycastHit hit;
+                if (playerAlive)
                 {
-                    if (grounded == go)
+                    if (grounded)
                     {
                         isBounceEnemy = false;
                         bounceEnemy = false;
@@ -334,7 +333,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                             isRunning = false;
                         // && binds tighter than ||, so the sneak button alone enables sneaking.
                         // Touch sneak also needs no crouch input and no tunnel.
-                        if (OUYASneakButton == go || SneakTouch.state == go && OUYACrouchButton == false && CrouchTouch.state == false && inTunnel == false)
+                        if (OUYASneakButton || SneakTouch.state && OUYACrouchButton == false && CrouchTouch.state == false && inTunnel == false)
                         {
                             moveDirection.z = horizontalInput * sneakSpeed;
                             isSneaking = true;
@@ -344,7 +343,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                                 isSneaking = false;
                         // This runs after the run and sneak blocks, so its rollSpeed assignment
                         // overrides them. Crouch or tunnel always wins.
-                        if (OUYACrouchButton == go || CrouchTouch.state == go || inTunnel == go)
+                        if (OUYACrouchButton || CrouchTouch.state || inTunnel)
                         {
                             controller.height = crouchHeight;
                             controller.center = new Vector3(0f, 0.5f, 0f);
@@ -358,7 +357,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                                 controller.center = new Vector3(0f, 1f, 0f);
                                 isCrouching = false;
                             }
-                        if (OUYAJumpButton == go || JumpTouch.state == go)
+                        if (OUYAJumpButton || JumpTouch.state)
                             if (inTunnel == false)
                             {
                                 // The player is detached from a moving platform parent before
@@ -384,7 +383,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                             if (fallingTime > timeBeforeFalling * 5.0f)
                                 playerAlive = false;
                         }
-                        if (HitEnemy == go)
+                        if (HitEnemy)
                         {
                             GetComponent<AudioSource>().PlayOneShot(enermyHitBounceAudio, enermyHitBounceVolume);
                             moveDirection.y = jumpHeight;
@@ -392,7 +391,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                             isJumping = true;
                             HitEnemy = false;
                         }
-                        if (airControl == go)
+                        if (airControl)
                         {
                             moveDirection.z = horizontalInput * airSpeed;
                             if (Mathf.Abs(horizontalInput) != 0)
@@ -401,7 +400,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                         // The double jump is allowed once per airborne stretch: jumpSecond stays
                         // set until grounded resets it. It is also refused while parented to a
                         // platform.
-                        if (OUYAJumpButton == go && jumpFirst == false && jumpSecond == false || JumpTouch.state == go && jumpFirst == false && jumpSecond == false)
+                        if (OUYAJumpButton && jumpFirst == false && jumpSecond == false || JumpTouch.state && jumpFirst == false && jumpSecond == false)
                             if (grounded == false && transform.parent == null)
                             {
                                 moveDirection.y = jumpHeight;
@@ -422,7 +421,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                         // jumpFirst is cleared only when the jump input is released. The double
                         // jump below requires jumpFirst to be false, so the button has to be let
                         // go and pressed again in the air.
-                        if (OUYAJumpButton == false && JumpTouch.state == false && jumpFirst == go)
+                        if (OUYAJumpButton == false && JumpTouch.state == false && jumpFirst)
                             jumpFirst = false;
                     }
                     //START MOVEMENT CODE (turning left and right)
@@ -441,7 +440,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                         rotationY = Mathf.Clamp(rotationY, rotationRange.x, rotationRange.y);
                         transform.rotation = Quaternion.Euler(0f, rotationY, 0f);
                     }
-                    if (EnemyContact == go)
+                    if (EnemyContact)
                         playerAlive = false;
                     // Speed is kept positive and the facing rotation decides the direction:
                     // TransformDirection turns local +z into world left or right once the body is
@@ -493,9 +492,8 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
                 // While in a tunnel, a 1-unit upward ray from 1 unit above the feet keeps inTunnel
                 // set while something is overhead. This keeps the player crouched until the
                 // ceiling ends.
-                if (inTunnel == go)
+                if (inTunnel)
                 {
-                    hit = default(RaycastHit);
                     if (Physics.Raycast(transform.position + new Vector3(0f, 1f, 0f), new Vector3(0f, 1f, 0f), out hit, 1f))
                     {
                         inTunnel = true;
@@ -507,7 +505,7 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
             }
         }
         else
-            if (isCelebrating == go && isControllable == false)
+            if (isCelebrating && isControllable == false)
                 transform.rotation = Quaternion.Euler(0f, 180f, 0f);
         // Ground state is read from the flags of this frame's Move and is used by the next
         // FixedUpdate, so every grounded check above sees last frame's contact.
@@ -635,9 +633,8 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
     }
     public virtual void Activate()
     {
-        bool go = true;
         isControllable = true;
-        if (touchControls == go)
+        if (touchControls)
             GameObject.FindWithTag("guiControls").SendMessage("enableOnScreenControls");
     }
     /// <summary>
@@ -661,7 +658,6 @@ public class controllerScript : MonoBehaviour, OuyaSDK.IMenuButtonUpListener, Ou
     /// </summary>
     public virtual void HitEnemyAction()
     {
-        bool go = true;
-        HitEnemy = go;
+        HitEnemy = true;
     }
 }

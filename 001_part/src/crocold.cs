@@ -146,9 +146,8 @@ public class crocold : MonoBehaviour
             }
             else if (transform.position.y < -3.5f)
             {
-                int maxDepth = -3;
                 Vector3 swimPos = transform.position;
-                swimPos.y = maxDepth;
+                swimPos.y = -3;
                 transform.position = swimPos;
                 inWater = true;
             }
@@ -172,9 +171,8 @@ public class crocold : MonoBehaviour
                     animation.CrossFade("swim", 0.2f);
                     if (inWater == true)
                     {
-                        float maxDepth = swimDepth;
                         Vector3 swimPos = transform.position;
-                        swimPos.y = maxDepth;
+                        swimPos.y = swimDepth;
                         transform.position = swimPos;
                         moveDirection.y = 0;
                     }
@@ -373,9 +371,8 @@ public class crocold : MonoBehaviour
                 moveDirection.z = speed;
 
                     // Local z is pinned at 0 to keep the boss on the play plane.
-                    int posZ = 0;
                     Vector3 posLocal = transform.localPosition;
-                    posLocal.z = posZ;
+                    posLocal.z = 0;
                     transform.localPosition = posLocal;
 
 
@@ -395,14 +392,12 @@ public class crocold : MonoBehaviour
                     }
                     else if ((inWater == true) && (!jumping) && (!attacking))
                     {
-                        float maxDepth = swimDepth;
                         Vector3 swimPos = transform.position;
-                        swimPos.y = maxDepth;
+                        swimPos.y = swimDepth;
                         transform.position = swimPos;
                         moveDirection.y = 0;
-                        float maxDepthA = swimDepth;
                         Vector3 swimPosA = transform.position;
-                        swimPosA.y = maxDepthA;
+                        swimPosA.y = swimDepth;
                         transform.position = swimPosA;
                     }
                 }

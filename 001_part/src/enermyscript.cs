@@ -67,7 +67,6 @@ public class enermyscript : MonoBehaviour {
   				
 	public void Awake ()
 	{
-		bool playing = true;
 		hitByPlayer = false;
 		
 		controller = GetComponent<CharacterController>();
@@ -81,10 +80,9 @@ public class enermyscript : MonoBehaviour {
 	  	if(throwSomething)
 			animation["shoot"].wrapMode = WrapMode.Once;
 			
-		// playing is always true, so this is just characterWeapon; a grabbed weapon stays hidden
-		// until thrown.
-		if (characterWeapon == playing){
-			if(weaponGrab == playing)
+		// A grabbed weapon stays hidden until thrown.
+		if (characterWeapon){
+			if(weaponGrab)
 				weaponObj.renderer.enabled = false;
 			else
 				weaponObj.renderer.enabled = true;	
@@ -114,8 +112,7 @@ public class enermyscript : MonoBehaviour {
 	
 	public IEnumerator ThrowObj ()
 	{
-		bool playing = true;
-		if(characterWeapon == playing && weaponGrab == playing)
+		if(characterWeapon && weaponGrab)
 			weaponObj.renderer.enabled = true;
 				
 		animation.CrossFade("shoot",0.2f);
@@ -137,7 +134,7 @@ public class enermyscript : MonoBehaviour {
 		
 		inFront += projectileOffset;	
 					
-		if(characterWeapon == playing && !weaponGrab)
+		if(characterWeapon && !weaponGrab)
 			weaponObj.renderer.enabled = false;
 			
 		Rigidbody objectThrown = (Rigidbody)Instantiate(throwingObject,inFront,transform.localRotation);
@@ -152,8 +149,8 @@ public class enermyscript : MonoBehaviour {
 			audio.Play();
 		}
 		
-		if(characterWeapon == playing)
-			if(weaponGrab == playing)
+		if(characterWeapon)
+			if(weaponGrab)
 				weaponObj.renderer.enabled = false;
 			else{
 				// A held weapon reappears a second after the throw.

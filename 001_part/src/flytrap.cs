@@ -104,7 +104,6 @@ public class flytrap : MonoBehaviour {
 	}
 	
 	public void OnTriggerEnter (Collider other) {
-		bool on = true;		
 		if(other.gameObject.tag == "Player"){
 			
 			if(playerController.IsAlive()){
@@ -114,7 +113,7 @@ public class flytrap : MonoBehaviour {
 				}
 				// With jumpPad the player bounces by jumpPadHieght; otherwise contact counts as an
 				// enemy hit.
-				if(jumpPad == on)
+				if(jumpPad)
 					playerController.BounceEnemy(jumpPadHieght);
 				else
 					playerController.HitEnemy = true;

@@ -114,12 +114,11 @@ public class gorilla : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        bool gu = true;
         // Nothing moves while Alive is false, which getHit uses to freeze the boss during its hit
         // reaction.
-        if (this.bossActive && this.Alive == gu)
+        if (this.bossActive && this.Alive)
         {
-            if (this.hasSeenPlayer == gu)
+            if (this.hasSeenPlayer)
             {
                 // Run cycle scales with speed: at the default 5 it plays at 2, and each hit taken
                 // raises it by 0.4.
@@ -138,7 +137,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                 this.gorillaCaption.renderer.enabled = false;
             }
 
-            if (this.hasSeenPlayer == gu)
+            if (this.hasSeenPlayer)
             {
                 this.moveDirection.z = this.speed;
                 this.seen = true;
@@ -153,7 +152,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                 // player while those clips play.
                 if (this.animation.IsPlaying("attack") || this.animation.IsPlaying("beat"))
                     this.moveDirection.z = 0;
-                if (this.canSeePlayer == gu)
+                if (this.canSeePlayer)
                     this.checkDirection();
                 if (!this.audio.isPlaying)
                 {
@@ -165,7 +164,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                 this.timerToTired = 0;
             // Turning is incremental: at turnSpeed 3 the yaw changes by 270 degrees a second and
             // is clamped to ±90, so a full flip takes about 0.67 s.
-            if (this.playerPosRight == gu)
+            if (this.playerPosRight)
                 this.rotationY = this.rotationY + 90 * this.turnSpeed * UnityEngine.Time.deltaTime;
             if (!this.playerPosRight)
                 this.rotationY = this.rotationY + -90 * this.turnSpeed * UnityEngine.Time.deltaTime;
@@ -196,7 +195,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                     this.animation["run"].speed = this.speed / 4;
                 }
             }
-            if (this.jump == gu)
+            if (this.jump)
             {
                 this.moveDirection.y = this.jumpHeight;
                 this.animation.CrossFade("jump", 0.2f);
@@ -206,7 +205,7 @@ public class gorilla : UnityEngine.MonoBehaviour
                 {
                     this.audio.clip = this.jumpAudio;
                     this.audio.Play();
-                    UnityEngine.MonoBehaviour.print("jump");
+                    print("jump");
                 }
             }
             UnityEngine.RaycastHit hit;

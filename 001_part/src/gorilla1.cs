@@ -20,14 +20,13 @@ public class gorilla1 : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        bool gu = true;
         this.timer = this.timer + UnityEngine.Time.deltaTime;
         // Resetting to 0 rather than subtracting 5 drops any overshoot, so periods run slightly
         // over 5 s.
         if (this.timer > 5)
         {
             this.timer = 0;
-            if (this.animationSwitch == gu)
+            if (this.animationSwitch)
             {
                 this.animation.CrossFade("run");
                 this.animationSwitch = false;

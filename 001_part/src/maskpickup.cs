@@ -25,8 +25,7 @@ public class maskpickup : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        bool gu = true;
-        if (this.ObjActive == gu)
+        if (this.ObjActive)
         {
             if (!this.renderer.enabled)
                 this.renderer.enabled = true;

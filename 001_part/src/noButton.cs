@@ -33,7 +33,7 @@ public class noButton : MonoBehaviour
 	public virtual void OnGUI()	{
 		
 		// Nothing is drawn or done until one of the click handlers has set loadLevel.
-		if ((loadLevel?0:1) == 1) return;
+		if (!loadLevel) return;
 				
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), loadingTexture, ScaleMode.StretchToFill);
 		

@@ -19,9 +19,9 @@ public class rockJumpPoint : MonoBehaviour
     {
         // Only objects tagged "bossman" receive JumpAction; PlatformPos is compared
         // against the boss's playerPos and movePos.
-        if (((Component) other).gameObject.tag == "bossman")
+        if (other.gameObject.tag == "bossman")
         {
-            ((Component) other).gameObject.SendMessage("JumpAction", (object) this.PlatformPos);
+            other.gameObject.SendMessage("JumpAction", this.PlatformPos);
         }
     }
 

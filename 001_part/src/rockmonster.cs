@@ -186,7 +186,7 @@ public class rockmonster : MonoBehaviour
         this.animation["tired"].speed = 2f;
         this.player = GameObject.FindWithTag("Player");
         this.playerController = (controllerScript) this.player.GetComponent(typeof (controllerScript));
-        this.startPos = ((Component) this).transform.position;
+        this.startPos = this.transform.position;
         this.startPosRight = this.posRight;
         this.StartCoroutine(this.StartSequence());
     }
@@ -210,23 +210,22 @@ public class rockmonster : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
-        if (this.alive == flag)
+        if (this.alive)
         {
             // Cheer state: the player has died. The boss stops attacking, falls to the ground if
             // airborne, and resets once the player is alive again.
-            if (this.cheerState == flag)
+            if (this.cheerState)
             {
                 // Ambient burning audio may be interrupted; any other clip that is still playing
                 // is left to finish.
                 if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
                 {
-                    ((Component) this).audio.clip = this.cheerPunchAudio;
-                    ((Component) this).audio.Play();
+                    this.audio.clip = this.cheerPunchAudio;
+                    this.audio.Play();
                 }
                 this.activeBoss = false;
-                ((Component) this).animation.CrossFade("cheer", 0.2f);
-                if (this.playerController.playerAlive == flag)
+                this.animation.CrossFade("cheer", 0.2f);
+                if (this.playerController.playerAlive)
                 {
                     // Resetting here depends on the player controller setting playerAlive back to
                     // true on respawn; until then the boss keeps cheering.
@@ -235,12 +234,12 @@ public class rockmonster : MonoBehaviour
                 if (!this.grounded)
                 {
                     this.moveDirection.z = 0;
-                    Vector3 localPosition = ((Component) this).transform.localPosition;
+                    Vector3 localPosition = this.transform.localPosition;
                     localPosition.z = 0;
-                    ((Component) this).transform.localPosition = localPosition;
+                    this.transform.localPosition = localPosition;
                     this.moveDirection.x = 0;
                     this.moveDirection.y -= this.gravity*Time.deltaTime;
-                    this.moveDirection = ((Component) this).transform.TransformDirection(this.moveDirection);
+                    this.moveDirection = this.transform.TransformDirection(this.moveDirection);
                     this.controller.Move(this.moveDirection*Time.deltaTime);
                     this.grounded = (this.controller.collisionFlags & CollisionFlags.Below) != 0;
                 }
@@ -249,7 +248,7 @@ public class rockmonster : MonoBehaviour
             {
                 if (!this.playerController.IsAlive())
                 {
-                    this.cheerState = flag;
+                    this.cheerState = true;
                 }
                 // Energy drives the colour cues: under 0.1 shows low fire plus the heartburn
                 // sound, under half of the start value shows mid colour, otherwise normal. With a
@@ -261,8 +260,8 @@ public class rockmonster : MonoBehaviour
                     this.fire.particleSystem.startColor = this.fireEnergyLow;
                     if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
                     {
-                        ((Component) this).audio.clip = this.heartburnAudio;
-                        ((Component) this).audio.Play();
+                        this.audio.clip = this.heartburnAudio;
+                        this.audio.Play();
                     }
                 }
                 else if (this.energy < this.energyStart/2)
@@ -278,10 +277,10 @@ public class rockmonster : MonoBehaviour
                 }
                 // The tired countdown runs in Update; after recoveryTime the energy refills and
                 // the boss roars again before it chases.
-                if (this.tiredState == flag)
+                if (this.tiredState)
                 {
                     this.speed = 0;
-                    ((Component) this).animation.CrossFade("tired", 0.8f);
+                    this.animation.CrossFade("tired", 0.8f);
                     this.tired = true;
                     this.timer += Time.deltaTime;
                     if (this.timer > this.recoveryTime)
@@ -292,10 +291,10 @@ public class rockmonster : MonoBehaviour
                         this.roarState = true;
                     }
                 }
-                else if (this.idleState == flag)
+                else if (this.idleState)
                 {
                     this.speed = 0;
-                    ((Component) this).animation.CrossFade("idle", 0.8f);
+                    this.animation.CrossFade("idle", 0.8f);
                     this.timer += Time.deltaTime;
                     if (this.timer > this.idleTime)
                     {
@@ -303,20 +302,20 @@ public class rockmonster : MonoBehaviour
                         this.timer = 0f;
                     }
                 }
-                else if (this.roarState == flag)
+                else if (this.roarState)
                 {
                     this.tired = false;
                     this.speed = 0;
-                    ((Component) this).animation.CrossFade("roar", 0.8f);
+                    this.animation.CrossFade("roar", 0.8f);
                     this.timer += Time.deltaTime;
                     // While burning audio is playing, the roar may interrupt it at most twice per
                     // roar phase; roaredNo is reset when the phase ends.
                     if (!this.audio.isPlaying || (this.audio.clip == this.burningAudio && this.roaredNo < 2))
                     {
                         this.roaredNo++;
-                        ((Component) this).audio.clip = this.roarAudio;
-                        ((Component) this).audio.Play();
-                        MonoBehaviour.print("playing");
+                        this.audio.clip = this.roarAudio;
+                        this.audio.Play();
+                        print("playing");
                     }
                     // When the roar ends the boss turns toward the player and starts running.
                     if (this.timer > this.roarTime)
@@ -326,14 +325,14 @@ public class rockmonster : MonoBehaviour
                         this.runState = true;
                         this.CheckDirection();
                         this.roaredNo = 0;
-                        ((Component) this).audio.Stop();
+                        this.audio.Stop();
                     }
                 }
-                else if (this.runState == flag)
+                else if (this.runState)
                 {
                     this.speed = this.runSpeed;
                     this.animation["run"].speed = this.runSpeed / this.runAnimationSpeed;
-                    ((Component) this).animation.CrossFade("run", 0.8f);
+                    this.animation.CrossFade("run", 0.8f);
                     if (this.canSeePlayer)
                     {
                         this.runState = false;
@@ -341,8 +340,8 @@ public class rockmonster : MonoBehaviour
                     }
                     if (!this.audio.isPlaying)
                     {
-                        ((Component) this).audio.clip = this.burningAudio;
-                        ((Component) this).audio.Play();
+                        this.audio.clip = this.burningAudio;
+                        this.audio.Play();
                     }
                     // Running drains one energy unit per second; 20 energy gives about 20 seconds
                     // of chasing before the boss tires.
@@ -350,16 +349,16 @@ public class rockmonster : MonoBehaviour
                     if (this.energy < 0)
                     {
                         this.runState = false;
-                        this.tiredState = flag;
+                        this.tiredState = true;
                         this.timer = 0f;
                     }
                 }
-                else if (this.walkState == flag)
+                else if (this.walkState)
                 {
                     this.speed = this.walkSpeed;
-                    ((Component) this).animation.CrossFade("walk", 0.8f);
+                    this.animation.CrossFade("walk", 0.8f);
                 }
-                else if (this.shootState == flag)
+                else if (this.shootState)
                 {
                     this.speed = 0;
                     if (!this.shooting)
@@ -367,50 +366,50 @@ public class rockmonster : MonoBehaviour
                         this.StartCoroutine(this.ShootAction());
                     }
                 }
-                else if (this.jumpState == flag)
+                else if (this.jumpState)
                 {
                     this.speed = this.runSpeed;
-                    ((Component) this).animation.CrossFade("jump", 0.8f);
-                    if (((Component) this).audio.clip != this.jumpAudio)
+                    this.animation.CrossFade("jump", 0.8f);
+                    if (this.audio.clip != this.jumpAudio)
                     {
-                        ((Component) this).audio.clip = this.jumpAudio;
-                        ((Component) this).audio.Play();
+                        this.audio.clip = this.jumpAudio;
+                        this.audio.Play();
                     }
                 }
                 // Hit and tired override whatever speed the state chain set, so the boss never
                 // moves while stunned or tired.
-                if (this.hitState == flag)
+                if (this.hitState)
                 {
                     this.speed = 0;
                 }
-                if (this.tiredState == flag)
+                if (this.tiredState)
                 {
                     this.speed = 0;
-                    ((Component) this).animation.CrossFade("tired", 0.8f);
+                    this.animation.CrossFade("tired", 0.8f);
                 }
                 // playerPos 1 means the player is to the right of the boss (larger x), 0 means
                 // left. It is unchanged when both x values are equal.
-                if (((Component) this).transform.position.x < this.player.transform.position.x)
+                if (this.transform.position.x < this.player.transform.position.x)
                 {
                     this.playerPos = 1;
                 }
-                else if (((Component) this).transform.position.x > this.player.transform.position.x)
+                else if (this.transform.position.x > this.player.transform.position.x)
                 {
                     this.playerPos = 0;
                 }
-                float distanceToPlayer = Vector3.Distance(((Component) this).transform.position, this.player.transform.position);
+                float distanceToPlayer = Vector3.Distance(this.transform.position, this.player.transform.position);
                 RaycastHit raycastHit = new RaycastHit();
                 // TransformDirection(forward + (0,0,1)) is the local forward axis doubled; only
                 // its direction matters to the raycast.
-                Vector3 lookDirection = ((Component) this).transform.TransformDirection(Vector3.forward + new Vector3(0f, 0f, 1f));
+                Vector3 lookDirection = this.transform.TransformDirection(Vector3.forward + new Vector3(0f, 0f, 1f));
                 // Layer mask 3 covers layers 0 and 1. The ray starts 1 unit up, from about chest
                 // height, and reaches 100 units.
-                if (Physics.Raycast(((Component) this).transform.position + new Vector3(0f, 1f, 0f), lookDirection, out raycastHit, 100f, 3))
+                if (Physics.Raycast(this.transform.position + new Vector3(0f, 1f, 0f), lookDirection, out raycastHit, 100f, 3))
                 {
                     // The player is seen only when the ray first hits an "enemyDetection" object
                     // and the player is closer than distanceToSee. If the ray hits nothing,
                     // canSeePlayer keeps its previous value.
-                    if (((Component) raycastHit.transform).gameObject.tag == "enemyDetection")
+                    if (raycastHit.transform.gameObject.tag == "enemyDetection")
                     {
                         if (distanceToPlayer >= this.distanceToSee)
                         {
@@ -418,14 +417,14 @@ public class rockmonster : MonoBehaviour
                         }
                         else
                         {
-                            this.canSeePlayer = flag;
+                            this.canSeePlayer = true;
                         }
                     }
                     else
                     {
                         this.canSeePlayer = false;
                     }
-                    Debug.DrawLine(((Component) this).transform.position + new Vector3(0f, 1f, 0f), raycastHit.point);
+                    Debug.DrawLine(this.transform.position + new Vector3(0f, 1f, 0f), raycastHit.point);
                 }
                 // Hitting a wall reverses direction, but only once the turn is complete (rotationY
                 // at ±90). This stops the boss flipping back and forth during a turn, and it is
@@ -438,7 +437,7 @@ public class rockmonster : MonoBehaviour
                     }
                     else if (!this.posRight && this.rotationY == 90)
                     {
-                        this.posRight = flag;
+                        this.posRight = true;
                     }
                 }
                 // The boss turns gradually toward ±90 degrees at 90*turnSpeed degrees per second,
@@ -448,31 +447,31 @@ public class rockmonster : MonoBehaviour
                     this.rotationY += 90*this.turnSpeed*Time.deltaTime;
                     this.movePos = 1;
                 }
-                if (this.posRight == flag)
+                if (this.posRight)
                 {
                     this.rotationY += -90*this.turnSpeed*Time.deltaTime;
                     this.movePos = 0;
                 }
                 this.rotationY = Mathf.Clamp(this.rotationY, this.rotationRange.x, this.rotationRange.y);
-                ((Component) this).transform.rotation = Quaternion.Euler(0f, this.rotationY, 0f);
+                this.transform.rotation = Quaternion.Euler(0f, this.rotationY, 0f);
                 // Movement is along local forward. Z is pinned to 0 to keep the boss on the 2D
                 // plane.
                 this.moveDirection.z = this.speed;
-                Vector3 currentPosition = ((Component) this).transform.localPosition;
+                Vector3 currentPosition = this.transform.localPosition;
                 currentPosition.z = 0;
-                ((Component) this).transform.localPosition = currentPosition;
+                this.transform.localPosition = currentPosition;
                 this.moveDirection.x = 0;
                 // Vertical velocity builds up under gravity and is zeroed only when the boss is
                 // grounded and not jumping, so a jump's upward speed survives until landing.
                 this.moveDirection.y -= this.gravity*Time.deltaTime;
-                this.moveDirection = ((Component) this).transform.TransformDirection(this.moveDirection);
+                this.moveDirection = this.transform.TransformDirection(this.moveDirection);
                 this.controller.Move(this.moveDirection*Time.deltaTime);
                 this.grounded = (this.controller.collisionFlags & CollisionFlags.Below) != 0;
                 // Landing ends a jump and goes straight back to running.
-                if (this.grounded && this.jumpState == flag)
+                if (this.grounded && this.jumpState)
                 {
                     this.jumpState = false;
-                    this.runState = flag;
+                    this.runState = true;
                 }
                 else if (this.grounded && !this.jumpState)
                 {
@@ -482,15 +481,15 @@ public class rockmonster : MonoBehaviour
         }
         else
         {
-            ((Component) this).animation.CrossFade("die", 0.8f);
+            this.animation.CrossFade("die", 0.8f);
             // The death sound plays once, counted by deathAudioNo.
             if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
             {
                 if (this.deathAudioNo < 1)
                 {
                     this.deathAudioNo++;
-                    ((Component) this).audio.clip = this.deathAudio;
-                    ((Component) this).audio.Play();
+                    this.audio.clip = this.deathAudio;
+                    this.audio.Play();
                 }
             }
             // After death the boss still falls until grounded so that the corpse does not hang in
@@ -498,12 +497,12 @@ public class rockmonster : MonoBehaviour
             if (!this.grounded)
             {
                 this.moveDirection.z = 0;
-                Vector3 localPosition = ((Component) this).transform.localPosition;
+                Vector3 localPosition = this.transform.localPosition;
                 localPosition.z = 0;
-                ((Component) this).transform.localPosition = localPosition;
+                this.transform.localPosition = localPosition;
                 this.moveDirection.x = 0;
                 this.moveDirection.y -= this.gravity*Time.deltaTime;
-                this.moveDirection = ((Component) this).transform.TransformDirection(this.moveDirection);
+                this.moveDirection = this.transform.TransformDirection(this.moveDirection);
                 this.controller.Move(this.moveDirection*Time.deltaTime);
                 this.grounded = (this.controller.collisionFlags & CollisionFlags.Below) != 0;
             }
@@ -516,32 +515,31 @@ public class rockmonster : MonoBehaviour
     /// </summary>
     public virtual IEnumerator ShootAction()
     {
-        bool flag = true;
         this.shooting = true;
-        ((Component) this).animation.CrossFade("shoot", 0.8f);
+        this.animation.CrossFade("shoot", 0.8f);
         // The expression simplifies to animationFireFrame/30, the release frame at 30 fps; 15
         // gives 0.5 s.
         yield return new WaitForSeconds(this.animation["shoot"].length - (this.animation["shoot"].length - this.animationFireFrame/30f));
         if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
         {
-            ((Component) this).audio.clip = this.throwAudio;
-            ((Component) this).audio.Play();
-            MonoBehaviour.print("throw");
+            this.audio.clip = this.throwAudio;
+            this.audio.Play();
+            print("throw");
         }
         // Spawns 1.5 units in front of the boss, lifted by projectileOffset.
-        Vector3 inFront = ((Component) this).transform.position + ((Component) this).transform.TransformDirection(Vector3.forward*1.5f) +
+        Vector3 inFront = this.transform.position + this.transform.TransformDirection(Vector3.forward*1.5f) +
                          this.projectileOffset;
         Rigidbody fireball =
-            (Rigidbody) Instantiate(this.fireBallPrefab, inFront, ((Component) this).transform.localRotation);
+            (Rigidbody) Instantiate(this.fireBallPrefab, inFront, this.transform.localRotation);
         // Local throwingVelocity scaled by 10; the default (0,0,1) gives 10 units per second
         // forward.
-        fireball.velocity = ((Component) this).transform.TransformDirection(this.throwingVelocity*10f);
-        fireball.AddTorque(((Component) this).transform.TransformDirection(this.throwingTorque));
+        fireball.velocity = this.transform.TransformDirection(this.throwingVelocity*10f);
+        fireball.AddTorque(this.transform.TransformDirection(this.throwingTorque));
         yield return new WaitForSeconds(this.animation["shoot"].length);
         // If the player is still visible the coroutine ends with shootState still set, so Update
         // fires again. Otherwise the boss waits half a clip, then resumes running toward the
         // player.
-        if (this.canSeePlayer == flag)
+        if (this.canSeePlayer)
         {
             this.shooting = false;
             yield break;
@@ -563,8 +561,7 @@ public class rockmonster : MonoBehaviour
     /// </summary>
     public virtual void JumpAction(int platformPos)
     {
-        bool flag = true;
-        if (this.canSeePlayer == flag)
+        if (this.canSeePlayer)
         {
             return;
         }
@@ -574,18 +571,18 @@ public class rockmonster : MonoBehaviour
         {
             this.idleState = false;
             this.runState = false;
-            this.jumpState = flag;
+            this.jumpState = true;
             this.moveDirection.y = this.jumpHeight;
         }
     }
 
     public virtual void CheckDirection()
     {
-        if (((Component) this).transform.position.x < this.player.transform.position.x)
+        if (this.transform.position.x < this.player.transform.position.x)
         {
             this.posRight = false;
         }
-        else if (((Component) this).transform.position.x > this.player.transform.position.x)
+        else if (this.transform.position.x > this.player.transform.position.x)
         {
             this.posRight = true;
         }
@@ -626,8 +623,8 @@ public class rockmonster : MonoBehaviour
                 this.animation.CrossFade("hit", 0.2f);
                 if (!this.audio.isPlaying || this.audio.clip == this.burningAudio)
                 {
-                    ((Component) this).audio.clip = this.hitAudio;
-                    ((Component) this).audio.Play();
+                    this.audio.clip = this.hitAudio;
+                    this.audio.Play();
                 }
                 yield return new WaitForSeconds(this.animation["hit"].length*2);
                 this.tired = false;
@@ -662,14 +659,13 @@ public class rockmonster : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        bool flag = true;
-        if (((Component) other).gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
-            if (this.tired == flag)
+            if (this.tired)
             {
                 this.StartCoroutine(this.HitDamage());
             }
-            else if (this.activeBoss == flag)
+            else if (this.activeBoss)
             {
                 this.HitPlayer();
             }
@@ -694,7 +690,7 @@ public class rockmonster : MonoBehaviour
         this.energy = this.energyStart;
         this.timer = 0;
         this.lives = this.startLives;
-        ((Component) this).transform.position = this.startPos;
+        this.transform.position = this.startPos;
         this.posRight = this.startPosRight;
         this.StartCoroutine(this.StartSequence());
         GameObject.FindWithTag("guiControls").SendMessage("ToggleBossStart");

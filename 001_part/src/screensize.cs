@@ -58,7 +58,6 @@ public class screensize : MonoBehaviour
 
     public virtual void Awake()
     {
-        bool flag = true;
         this.resolutionWidth = Screen.width;
         this.resolutionHeight = Screen.height;
         // Counts the diamonds at load time; the collected count is this minus the diamonds still
@@ -76,14 +75,13 @@ public class screensize : MonoBehaviour
     /// </summary>
     public virtual void ToggleBossStart()
     {
-        bool flag = true;
-        if (this.BossText.activeSelf == flag)
+        if (this.BossText.activeSelf)
         {
             this.BossText.SetActive(false);
         }
         else if (!this.BossText.activeSelf)
         {
-            this.BossText.SetActive(flag);
+            this.BossText.SetActive(true);
         }
     }
 
@@ -93,7 +91,6 @@ public class screensize : MonoBehaviour
     /// </summary>
     public virtual void levelCompleteOn()
     {
-        bool flag;
         this.UIPanel.SetActive(false);
         float stars = 1f;
         if (!this.boss)
@@ -145,7 +142,7 @@ public class screensize : MonoBehaviour
                 print("savedStars");
             }
         }
-        else if (this.boss == (flag = true))
+        else if (this.boss)
         {
             this.levelCompletePanel.SetActive(true);
             this.continueButton.SetActive(true);

@@ -9,11 +9,10 @@ public class signature : MonoBehaviour {
 	public bool loop = true;
 		
 		public void Update () {
-		bool by = true;
 		// Frames since start, e.g. at 10 fps with 24x1 tiles, time 3.5 gives 35, which loops to
 		// 11.
 		int index = (int)(Time.time * framesPerSecond);
-		if (loop == by)
+		if (loop)
 		index = index % (uvAnimationTileX * uvAnimationTileY);
 		else
 		{if (index > uvAnimationTileX * uvAnimationTileY -2)

@@ -144,31 +144,25 @@ public class story : UnityEngine.MonoBehaviour
         // are read once here, and later pictures use the resolution read in Update.
         resolutionWidth = UnityEngine.Screen.width;
         resolutionHeight = UnityEngine.Screen.height;
-        float width = resolutionWidth * 2;
         // pixelInset returns a Rect struct, so each change edits a copy and must be assigned back
         // or it has no effect. The same pattern repeats throughout.
         var widthInset = guiTexture.pixelInset;
-        widthInset.width = width;
+        widthInset.width = resolutionWidth * 2;
         guiTexture.pixelInset = widthInset;
-        float height = resolutionHeight;
         var heightInset = guiTexture.pixelInset;
-        heightInset.height = height;
+        heightInset.height = resolutionHeight;
         guiTexture.pixelInset = heightInset;
-        int left = 0;
         var leftInset = guiTexture.pixelInset;
-        leftInset.x = left;
+        leftInset.x = 0;
         guiTexture.pixelInset = leftInset;
-        int bottom = 0;
         var bottomInset = guiTexture.pixelInset;
-        bottomInset.y = bottom;
+        bottomInset.y = 0;
         guiTexture.pixelInset = bottomInset;
     }
 
     // Update is called once per frame
     public void Update()
     {
-        // A constant true that the timer and pictureOn tests are compared against.
-        bool isTrue = true;
         resolutionWidth = UnityEngine.Screen.width;
         resolutionHeight = UnityEngine.Screen.height;
         if (pictureNo == 1)
@@ -248,7 +242,7 @@ public class story : UnityEngine.MonoBehaviour
 
             }
         }
-        if (timer == isTrue)
+        if (timer)
         {
             frameTimer = frameTimer + UnityEngine.Time.deltaTime;
         }
@@ -265,9 +259,8 @@ public class story : UnityEngine.MonoBehaviour
             // The alpha falls by 1/fadeTime per second. With fadeTime 0.8 that is 1.25 per second,
             // so a full fade takes 0.8 s.
             lerpedColor = lerpedColor - ((1 / fadeTime) * UnityEngine.Time.deltaTime);
-            var alpha = lerpedColor;
             var fadeColor = guiTexture.color;
-            fadeColor.a = alpha;
+            fadeColor.a = lerpedColor;
             guiTexture.color = fadeColor;
         }
         else if (!pictureOn)
@@ -291,21 +284,17 @@ public class story : UnityEngine.MonoBehaviour
             {
                 guiTexture.texture = image2;
                 // Pictures 2 to 6 and 9 fill the screen exactly, from the origin.
-                int left = 0;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = 0;
                 guiTexture.pixelInset = leftInset;
-                int bottom = 0;
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = 0;
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight;
                 guiTexture.pixelInset = heightInset;
                 // Each full-screen picture sets its hold time and fade time, then starts the
                 // timer.
@@ -316,21 +305,17 @@ public class story : UnityEngine.MonoBehaviour
             else if (pictureNo == 3)
             {
                 guiTexture.texture = image3;
-                int left = 0;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = 0;
                 guiTexture.pixelInset = leftInset;
-                int bottom = 0;
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = 0;
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight;
                 guiTexture.pixelInset = heightInset;
                 changeframe = frame3Delay;
                 fadeTime = threetofour;
@@ -339,21 +324,17 @@ public class story : UnityEngine.MonoBehaviour
             else if (pictureNo == 4)
             {
                 guiTexture.texture = image4;
-                int left = 0;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = 0;
                 guiTexture.pixelInset = leftInset;
-                int bottom = 0;
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = 0;
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight;
                 guiTexture.pixelInset = heightInset;
                 changeframe = frame4Delay;
                 fadeTime = fourtofive;
@@ -362,21 +343,17 @@ public class story : UnityEngine.MonoBehaviour
             else if (pictureNo == 5)
             {
                 guiTexture.texture = image5;
-                int left = 0;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = 0;
                 guiTexture.pixelInset = leftInset;
-                int bottom = 0;
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = 0;
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight;
                 guiTexture.pixelInset = heightInset;
                 changeframe = frame5Delay;
                 fadeTime = fivetosix;
@@ -385,21 +362,17 @@ public class story : UnityEngine.MonoBehaviour
             else if (pictureNo == 6)
             {
                 guiTexture.texture = image6;
-                int left = 0;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = 0;
                 guiTexture.pixelInset = leftInset;
-                int bottom = 0;
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = 0;
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight;
                 guiTexture.pixelInset = heightInset;
                 changeframe = frame6Delay;
                 fadeTime = sixtoseven;
@@ -411,21 +384,17 @@ public class story : UnityEngine.MonoBehaviour
                 // Picture 7 spans 1.5 screen widths and starts shifted left by half a screen, so
                 // its right edge matches the screen. This leaves exactly the half-width it scrolls
                 // by.
-                float left = (-resolutionWidth) * 0.5f;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = (-resolutionWidth) * 0.5f;
                 guiTexture.pixelInset = leftInset;
-                int bottom = 0;
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = 0;
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth * 1.5f;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth * 1.5f;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight;
                 guiTexture.pixelInset = heightInset;
                 // There is no timer here, because picture 7 ends when its scroll does.
                 fadeTime = seventoeight;
@@ -437,44 +406,36 @@ public class story : UnityEngine.MonoBehaviour
                 timer = false;
                 frameTimer = 0;
                 guiTexture.texture = image8;
-                int left = 0;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = 0;
                 guiTexture.pixelInset = leftInset;
                 // Picture 8 is twice the screen height and starts a full screen below, so it can
                 // scroll up.
-                float bottom = (-resolutionHeight);
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = (-resolutionHeight);
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight * 2;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight * 2;
                 guiTexture.pixelInset = heightInset;
                 fadeTime = eighttonine;
             }
             else if (pictureNo == 9)
             {
                 guiTexture.texture = image9;
-                int left = 0;
                 var leftInset = guiTexture.pixelInset;
-                leftInset.x = left;
+                leftInset.x = 0;
                 guiTexture.pixelInset = leftInset;
-                int bottom = 0;
                 var bottomInset = guiTexture.pixelInset;
-                bottomInset.y = bottom;
+                bottomInset.y = 0;
                 guiTexture.pixelInset = bottomInset;
-                float width = resolutionWidth;
                 var widthInset = guiTexture.pixelInset;
-                widthInset.width = width;
+                widthInset.width = resolutionWidth;
                 guiTexture.pixelInset = widthInset;
-                float height = resolutionHeight;
                 var heightInset = guiTexture.pixelInset;
-                heightInset.height = height;
+                heightInset.height = resolutionHeight;
                 guiTexture.pixelInset = heightInset;
                 changeframe = finalFrame;
                 fadeTime = finalFade;
@@ -491,9 +452,8 @@ public class story : UnityEngine.MonoBehaviour
             // The alpha rises by 1/fadeTime per second. Picture 1 with fadeTime 10 takes 10 s to
             // become opaque.
             lerpedColor = lerpedColor + ((1 / fadeTime) * UnityEngine.Time.deltaTime);
-            var alpha = lerpedColor;
             var fadeColor = guiTexture.color;
-            fadeColor.a = alpha;
+            fadeColor.a = lerpedColor;
             guiTexture.color = fadeColor;
         }
     }

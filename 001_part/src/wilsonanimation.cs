@@ -52,7 +52,6 @@ public class wilsonanimation : MonoBehaviour {
 	public void Update () {
 		
 		
-		bool go = true;
 		float distFromJane;
 
 			distFromJane = Vector3.Distance(transform.position, jane.transform.position);
@@ -65,7 +64,7 @@ public class wilsonanimation : MonoBehaviour {
 			StartCoroutine(waitBeforeFade());
 		}
 		
-		if (running == go) {animation.CrossFade("runhug",0.2f);}
+		if (running) {animation.CrossFade("runhug",0.2f);}
 		
 			else {
 			speed = 0;
@@ -73,7 +72,7 @@ public class wilsonanimation : MonoBehaviour {
 		}
 		
 		
-		if (lerpedColor < 1 && pictureOn == go) {
+		if (lerpedColor < 1 && pictureOn) {
 			// Alpha rises 1/fadeTime per second, so full opacity takes about fadeTime seconds (10
 			// by default).
 			lerpedColor += 1/fadeTime*Time.deltaTime;
@@ -84,23 +83,23 @@ public class wilsonanimation : MonoBehaviour {
 		
 		// Moves down speedScroll pixels per second; once past moveLimit the credits start fading
 		// in.
-		if (finalImage.guiTexture.pixelInset.y > moveLimit && pictureOn == go){
+		if (finalImage.guiTexture.pixelInset.y > moveLimit && pictureOn){
 			Rect imageInset = finalImage.guiTexture.pixelInset;
 			imageInset.y -= Time.deltaTime*speedScroll;
 			finalImage.guiTexture.pixelInset = imageInset;
 		}
-		else if (pictureOn == go){
+		else if (pictureOn){
 		creditsOn = true;
 		}
 		
 		// Credits use the same fade time; at full alpha the title scene is loaded.
-		if (creditsColor < 1 && creditsOn == go) {
+		if (creditsColor < 1 && creditsOn) {
 			creditsColor += 1/fadeTime*Time.deltaTime;
 			Color creditsTint = credits.guiTexture.color;
 			creditsTint.a = creditsColor;
 			credits.guiTexture.color = creditsTint;
 		}
-		else if (creditsOn == go)
+		else if (creditsOn)
 		{
 		StartCoroutine(waitBeforeEnd());
 		}

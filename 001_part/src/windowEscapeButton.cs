@@ -19,16 +19,15 @@ public class windowEscapeButton : MonoBehaviour {
 	}
 
 	void Update () {
-		bool check = true;
 		if (Input.GetKeyDown (KeyCode.Escape)) {
-			if (LoadLevel == check) 
+			if (LoadLevel) 
 			{
 				// check if the admob object was found
 				if(adMob != null)
 					adMob.SendMessage("HideBanner");
 				Application.LoadLevel(levelToLoad);
 			}
-			else if (pauseButton == check) 
+			else if (pauseButton) 
 			{
 				// resume records whether the game is currently paused, so each back press flips
 				// between pausing and resuming.
