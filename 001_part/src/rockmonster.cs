@@ -431,11 +431,11 @@ public class rockmonster : MonoBehaviour
                 // skipped while jumping.
                 if ((this.controller.collisionFlags & CollisionFlags.Sides) != 0 && !this.jumpState)
                 {
-                    if (this.posRight && this.rotationY == -90)
+                    if (this.posRight && this.rotationY == this.rotationRange.x)
                     {
                         this.posRight = false;
                     }
-                    else if (!this.posRight && this.rotationY == 90)
+                    else if (!this.posRight && this.rotationY == this.rotationRange.y)
                     {
                         this.posRight = true;
                     }
