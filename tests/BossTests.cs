@@ -78,7 +78,7 @@ public class BossTests : Scene
 		return b is gorilla g ? g.gorillaLives : b is rockmonster r ? r.lives : ((megaPig)b).lives;
 	}
 
-	// Job 15: two roars start the fight; unseen for timeTakesToLoose it searches, is hurt there, speeds up and chases what it sees; gorilla1 switches every 5 s.
+	// Two roars start the fight; unseen for timeTakesToLoose it searches, is hurt there, speeds up and chases what it sees; gorilla1 switches every 5 s.
 	[Fact]
 	public void GorillaRoarsSearchesIsHurtAndChases()
 	{
@@ -109,7 +109,7 @@ public class BossTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 16: after its roar it runs at the player, jumps at a jump point, shoots a flying fireball at a seen player, tires and is hurt tired.
+	// After its roar it runs at the player, jumps at a jump point, shoots a flying fireball at a seen player, tires and is hurt tired.
 	[Fact]
 	public void RockMonsterRunsJumpsShootsAndTires()
 	{
@@ -136,7 +136,7 @@ public class BossTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 17: it revs up and charges; a wall in its ray sticks and turns it, hurt stuck it charges faster back until its head hits a wall.
+	// It revs up and charges; a wall in its ray sticks and turns it, hurt stuck it charges faster back until its head hits a wall.
 	[Fact]
 	public void MegaPigChargesSticksInWallsAndIsHurt()
 	{
@@ -160,7 +160,7 @@ public class BossTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Rule: the hit on the last life kills the boss, and the level completes.
+	// The hit on the last life kills the boss, and the level completes.
 	[Theory]
 	[InlineData("gorilla")]
 	[InlineData("rock")]
@@ -177,7 +177,7 @@ public class BossTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Rule: a hurt boss that kills the player restarts the fight with its lives and place, the intro's toggles paired, and can be hurt again.
+	// A hurt boss that kills the player restarts the fight with its lives and place, the intro's toggles paired, and can be hurt again.
 	[Theory]
 	[InlineData("gorilla")]
 	[InlineData("rock")]

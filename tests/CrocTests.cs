@@ -36,7 +36,7 @@ public class CrocTests : Scene
 		return croc;
 	}
 
-	// Job 18: the intro (idle, crawl-run), then the player is activated; water ahead makes the croc dive with a
+	// The intro (idle, crawl-run), then the player is activated; water ahead makes the croc dive with a
 	// splash; swimming, a croctriggerAction out of the player's range makes it jump after playTime, a decidejump
 	// in range makes it attack; on land its touch kills the player, it cheers, and resets once he is back.
 	[Fact]
@@ -82,7 +82,7 @@ public class CrocTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Rules (CrocBoss and crocold alike): a touch while idle or crawling costs one life, none while it flinches;
+	// CrocBoss and crocold alike: a touch while idle or crawling costs one life, none while it flinches;
 	// a touch while it crawl-runs on land kills the player, and once he is back the croc has its lives again;
 	// the last life plays its death and completes the level after the clip.
 	[Theory]
@@ -140,7 +140,7 @@ public class CrocTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Rule: crocwater splashes at its surface under the player who walks in and drowns him, his body hidden;
+	// Crocwater splashes at its surface under the player who walks in and drowns him, his body hidden;
 	// the croc cheers.
 	[Fact]
 	public void WaterSplashesAndDrownsThePlayer()

@@ -3,7 +3,7 @@ using Xunit;
 
 public class EndingTests : Scene
 {
-	// Job 20: wilson and jane run to a hug, jane 0.8 left of him; 4.5 s on the picture fades in and scrolls
+	// Wilson and jane run to a hug, jane 0.8 left of him; 4.5 s on the picture fades in and scrolls
 	// to its limit, then the credits fade in and startScreen loads.
 	[Fact]
 	public void HugThenPictureCreditsAndStartScreen()

@@ -23,7 +23,7 @@ public class EnemyTests : Scene
 		return e;
 	}
 
-	// Job 10: the enemy falls to the floor and patrols, turning back at its range and at a wall.
+	// The enemy falls to the floor and patrols, turning back at its range and at a wall.
 	[Fact]
 	public void EnemyPatrolsAndTurnsAtRangeAndWall()
 	{
@@ -43,7 +43,7 @@ public class EnemyTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 10: the enemy stops and throws a nut that flies ahead; only while standing when throwsWhenStopped.
+	// The enemy stops and throws a nut that flies ahead; only while standing when throwsWhenStopped.
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
@@ -66,7 +66,7 @@ public class EnemyTests : Scene
 		Assert.Equal(throwsWhenStopped, e.transform.position.x == x);
 	}
 
-	// Rule (job 10): the enemy faces its way, or the camera, and its nut starts 1.2 ahead of it that way.
+	// The enemy faces its way, or the camera, and its nut starts 1.2 ahead of it that way.
 	[Theory]
 	[InlineData(false, true, -1.2f, 0, 270)]
 	[InlineData(false, false, 1.2f, 0, 90)]
@@ -87,7 +87,7 @@ public class EnemyTests : Scene
 		Assert.True(at == new Vector3(10 + dx, 1, dz), at.ToString());
 	}
 
-	// Job 10: the enemy dies once, jumped on or hit by a masked player at the warthog's butt, and is gone after shrinking.
+	// The enemy dies once, jumped on or hit by a masked player at the warthog's butt, and is gone after shrinking.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -121,7 +121,7 @@ public class EnemyTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 10: an enemy that walks into the player's sensor kills it and cheers while it is dead.
+	// An enemy that walks into the player's sensor kills it and cheers while it is dead.
 	[Fact]
 	public void EnemyKillsThePlayerAndCheers()
 	{
@@ -140,7 +140,7 @@ public class EnemyTests : Scene
 		Assert.Equal(x, e.transform.position.x);
 	}
 
-	// Job 10: the shark swims, turns at a wall, circles after its interval, then leaps and bites, and swims again.
+	// The shark swims, turns at a wall, circles after its interval, then leaps and bites, and swims again.
 	[Fact]
 	public void SharkSwimsTurnsCirclesAndLeaps()
 	{
@@ -180,7 +180,7 @@ public class EnemyTests : Scene
 		return plant;
 	}
 
-	// Job 10: the flytrap bites a player in reach, but not one out of reach or sneaking; a masked one dazes it instead.
+	// The flytrap bites a player in reach, but not one out of reach or sneaking; a masked one dazes it instead.
 	[Theory]
 	[InlineData(1.5f, false, false, true)]
 	[InlineData(1.5f, true, false, false)]
@@ -200,7 +200,7 @@ public class EnemyTests : Scene
 		Assert.Equal(mask, plant.enemyDazed);
 	}
 
-	// Job 10: a player landing on the flytrap bounces off it as a jump pad; the plant dozes, then wakes once the player is gone.
+	// A player landing on the flytrap bounces off it as a jump pad; the plant dozes, then wakes once the player is gone.
 	[Fact]
 	public void FlytrapBouncesPlayerThenDozesAndWakes()
 	{

@@ -86,7 +86,7 @@ public class FinalBossTests : Scene
 		return string.Join(",", boss.audio.played.Select(c => c.name));
 	}
 
-	// Job 19: the lightning intro hands over the player, boss text and camera; the boss runs, its beam kills
+	// The lightning intro hands over the player, boss text and camera; the boss runs, its beam kills
 	// the player in its ray, it cheers and, once the player is back, resets to its start and intro.
 	[Fact]
 	public void LightningIntroRunBeamKillsPlayerThenReset()
@@ -113,7 +113,7 @@ public class FinalBossTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 19: beams, then an orb bash hides the boss and sends a ghost; the ghost's return brings it back,
+	// Beams, then an orb bash hides the boss and sends a ghost; the ghost's return brings it back,
 	// the second leaves it drained; touched then it is hit; touched drained after its one life it dies,
 	// floats to the death point, spins, blows up, the level is won and finalhugAnimation loads.
 	[Fact]
@@ -136,7 +136,7 @@ public class FinalBossTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 19: a decidejump trigger makes the running boss jump at a higher player; seeing the player in the
+	// A decidejump trigger makes the running boss jump at a higher player; seeing the player in the
 	// jump it lands in a jump attack whose burst kills the player.
 	[Fact]
 	public void DecideJumpAttacksAHigherPlayer()
@@ -157,7 +157,7 @@ public class FinalBossTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 19: BossStartTrigger's click toggles the boss text and the camera.
+	// BossStartTrigger's click toggles the boss text and the camera.
 	[Fact]
 	public void BossStartTriggerClickTogglesTextAndCamera()
 	{
@@ -171,7 +171,7 @@ public class FinalBossTests : Scene
 		Assert.False(level.hud.BossText.activeSelf || cam.AttackingBoss);
 	}
 
-	// Rules: lives are counted by hits, and the reset after a player death puts the boss back to its full
+	// Lives are counted by hits, and the reset after a player death puts the boss back to its full
 	// lives and first cycle whatever it was doing: here the player runs into it while it bashes its orb.
 	[Fact]
 	public void ResetAfterDeathInOrbBashRestoresLivesAndCycle()

@@ -5,7 +5,7 @@ using Xunit;
 
 public class HazardTests : Scene
 {
-	// Job 9: spikes, a swing, a warthog's butt and an enemy trigger kill a player without the mask; spikes and the swing spare one with it.
+	// Spikes, a swing, a warthog's butt and an enemy trigger kill a player without the mask; spikes and the swing spare one with it.
 	[Theory]
 	[InlineData(typeof(spikepit), false, false)]
 	[InlineData(typeof(spikepit), true, true)]
@@ -32,7 +32,7 @@ public class HazardTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 9: water drowns the player with a splash at its surface that is gone after its delay.
+	// Water drowns the player with a splash at its surface that is gone after its delay.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -58,7 +58,7 @@ public class HazardTests : Scene
 		Assert.False(copy);
 	}
 
-	// Job 9: a tunnel trigger makes the player crouch, and it stays crouched while a ceiling is over it.
+	// A tunnel trigger makes the player crouch, and it stays crouched while a ceiling is over it.
 	[Fact]
 	public void TunnelKeepsPlayerCrouchedUnderItsCeiling()
 	{
@@ -73,7 +73,7 @@ public class HazardTests : Scene
 		Assert.True(level.player.transform.position.x > 2);
 	}
 
-	// Job 9: a thrown object that hits the player kills it and goes 2 s after the hit; one that misses goes past its distance; a masked player is never hit.
+	// A thrown object that hits the player kills it and goes 2 s after the hit; one that misses goes past its distance; a masked player is never hit.
 	[Theory]
 	[InlineData(-5, 100, false, false, 2.5f)]
 	[InlineData(5, 20, false, true, 4)]
@@ -97,7 +97,7 @@ public class HazardTests : Scene
 		Assert.Equal(alive, level.controller.IsAlive());
 	}
 
-	// Rule (job 9): the swing stops while the player is dead and swings again, after its delay, once the player is back;
+	// The swing stops while the player is dead and swings again, after its delay, once the player is back;
 	// each swing that ends comes again after its delay.
 	[Fact]
 	public void SwingStopsWhilePlayerIsDead()

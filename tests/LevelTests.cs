@@ -4,7 +4,7 @@ using Xunit;
 
 public class LevelTests : Scene
 {
-	// Job 13: Escape pauses the level; the back button pauses and resumes, loads its scene or quits.
+	// Escape pauses the level; the back button pauses and resumes, loads its scene or quits.
 	[Fact]
 	public void EscapePausesAndBackButtonResumesLoadsOrQuits()
 	{
@@ -38,7 +38,7 @@ public class LevelTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 14: the level music plays; the end trigger unlocks the next level (never lowering a higher
+	// The level music plays; the end trigger unlocks the next level (never lowering a higher
 	// one), takes control away, celebrates, shows the complete panel and plays the complete music.
 	[Theory]
 	[InlineData(0, 4)]

@@ -47,7 +47,7 @@ public class MenuTests : Scene
 		return island;
 	}
 
-	// Job 1: the splash holds 3 s, then the start screen; loading goes on to controls at once.
+	// The splash holds 3 s, then the start screen; loading goes on to controls at once.
 	[Fact]
 	public void SplashLoadsStartScreenAfterThreeSeconds()
 	{
@@ -63,7 +63,7 @@ public class MenuTests : Scene
 		Assert.Equal("controls", Application.loadedLevelName);
 	}
 
-	// Job 2: with no saved progress the start button alone shows, sized and placed from the screen, and the menu music plays.
+	// With no saved progress the start button alone shows, sized and placed from the screen, and the menu music plays.
 	[Fact]
 	public void StartMenuShowsStartButtonWithoutSave()
 	{
@@ -78,7 +78,7 @@ public class MenuTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 3: debug save, the controls panel, continue, and new game (pressed colour while held, keys wiped, 3 lives, story).
+	// Debug save, the controls panel, continue, and new game (pressed colour while held, keys wiped, 3 lives, story).
 	[Fact]
 	public void StartContinueAndNewGame()
 	{
@@ -124,7 +124,7 @@ public class MenuTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 4: skip goes straight to level select; else nine pictures fade, scroll and shake in turn, then level select.
+	// Skip goes straight to level select; else nine pictures fade, scroll and shake in turn, then level select.
 	[Fact]
 	public void StoryShowsNinePicturesThenLevelSelect()
 	{
@@ -194,7 +194,7 @@ public class MenuTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 5: continue panel after a game over (yes: 3 lives, no: wipe, start screen), saved stars, scene buttons.
+	// Continue panel after a game over (yes: 3 lives, no: wipe, start screen), saved stars, scene buttons.
 	[Fact]
 	public void LevelSelectOffersContinueAfterGameOver()
 	{
@@ -240,7 +240,7 @@ public class MenuTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 22: an advert shows when one is ready, and nothing happens when none is.
+	// An advert shows when one is ready, and nothing happens when none is.
 	[Fact]
 	public void AdvertShownOnlyWhenReady()
 	{
@@ -255,7 +255,7 @@ public class MenuTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Rule: a level reached of 1 or more shows continue and new game, and Button continues; a ratio below 1.4 is narrow.
+	// A level reached of 1 or more shows continue and new game, and Button continues; a ratio below 1.4 is narrow.
 	[Theory]
 	[InlineData(0, 1024, 768, "narrow", "story")]
 	[InlineData(1, 1500, 1000, "wide", "levelselect")]
@@ -280,7 +280,7 @@ public class MenuTests : Scene
 		Assert.Equal(levelReached, PlayerPrefs.GetInt("levelReached"));
 	}
 
-	// Rule: the saved star rating of a level shows that many stars, none for a level without one (two: job 5).
+	// The saved star rating of a level shows that many stars, none for a level without one.
 	[Theory]
 	[InlineData(0, false, false, false)]
 	[InlineData(1, true, false, false)]

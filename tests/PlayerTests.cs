@@ -3,7 +3,7 @@ using Xunit;
 
 public class PlayerTests : Scene
 {
-	// Job 6: the keyboard axis walks, then runs; a touch jump, a second press in the air double-jumps;
+	// The keyboard axis walks, then runs; a touch jump, a second press in the air double-jumps;
 	// the gamepad stick wins over the keyboard; a tunnel keeps the rolling player crouched.
 	[Fact]
 	public void PlayerWalksRunsJumpsAndRollsThroughATunnel()
@@ -52,7 +52,7 @@ public class PlayerTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 7: lives and gems are read at Awake and shown; a death costs a life and respawns at the
+	// Lives and gems are read at Awake and shown; a death costs a life and respawns at the
 	// checkpoint passed; falling too long kills, once; a death on the last life saves 0 and loads levelselect.
 	[Fact]
 	public void DeathsCostLivesUntilGameOver()
@@ -96,7 +96,7 @@ public class PlayerTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 8: the 100th gem gives a life and is gone, a life pickup adds one, the mask guards against
+	// The 100th gem gives a life and is gone, a life pickup adds one, the mask guards against
 	// spikes for 30 s, and its pickup comes back after the next death.
 	[Fact]
 	public void PickupsGiveGemsLivesAndTheMask()
@@ -132,7 +132,7 @@ public class PlayerTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 23: the player registers for the console's callbacks at Awake, logs them, and unregisters
+	// The player registers for the console's callbacks at Awake, logs them, and unregisters
 	// when destroyed.
 	[Fact]
 	public void PlayerListensToTheConsoleWhileItLives()
@@ -155,7 +155,7 @@ public class PlayerTests : Scene
 		Assert.Empty(Debug.log);
 	}
 
-	// Rule: every gem is counted and saved; the 100th turns into a life and the count starts again.
+	// Every gem is counted and saved; the 100th turns into a life and the count starts again.
 	[Theory]
 	[InlineData(0, 1, 3)]
 	[InlineData(98, 99, 3)]
@@ -173,7 +173,7 @@ public class PlayerTests : Scene
 		Assert.Equal(lifes, PlayerPrefs.GetInt("lifes"));
 	}
 
-	// Rule: the mask lasts 30 s of play with a pulsing colour, then the player is grey again.
+	// The mask lasts 30 s of play with a pulsing colour, then the player is grey again.
 	[Theory]
 	[InlineData(29.9f, true)]
 	[InlineData(30.1f, false)]
@@ -188,7 +188,7 @@ public class PlayerTests : Scene
 		Assert.Equal(worn ? 0 : 0.3f, level.controller.wilsonMaterial.GetColor("_Emission").g);
 	}
 
-	// Rule: a death respawns at the checkpoint only once the player has passed it, else at the start.
+	// A death respawns at the checkpoint only once the player has passed it, else at the start.
 	[Theory]
 	[InlineData(3, 3)]
 	[InlineData(8, 0)]

@@ -15,7 +15,7 @@ public class WorldTests : Scene
 		return level;
 	}
 
-	// Job 11: a stepped-on platform falls after its delay, out of sight, and later comes back.
+	// A stepped-on platform falls after its delay, out of sight, and later comes back.
 	[Fact]
 	public void SteppedOnPlatformFallsAndComesBack()
 	{
@@ -39,7 +39,7 @@ public class WorldTests : Scene
 		Assert.InRange(Time.time, 14.5f, 15.5f);
 	}
 
-	// Job 11 and 6: a moving platform carries the player to its distance and turns back; a jump leaves it.
+	// A moving platform carries the player to its distance and turns back; a jump leaves it.
 	[Fact]
 	public void MovingPlatformCarriesThePlayerUntilItJumps()
 	{
@@ -66,7 +66,7 @@ public class WorldTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 12: in a boss level the camera centres on the near boss, follows with a lead toward the input
+	// In a boss level the camera centres on the near boss, follows with a lead toward the input
 	// once the player is away, obeys its three messages; a caption faces the camera.
 	[Fact]
 	public void CameraSwitchesBetweenBossAndPlayer()
@@ -104,7 +104,7 @@ public class WorldTests : Scene
 		Assert.Empty(Debug.errors);
 	}
 
-	// Job 21: water and waterfalls scroll their textures, sprite sheets step through their frames (one
+	// Water and waterfalls scroll their textures, sprite sheets step through their frames (one
 	// looping, one held on its last), a clip gets its speed, a hint shows only while the player is in it.
 	[Fact]
 	public void SceneryScrollsAnimatesAndShowsHints()
